@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class SetPositionOnAwake : MonoBehaviour
+{
+
+	public bool localPosition = true;
+	public Vector3 position = new Vector3(0, 0, 0);
+	
+	/// <summary>
+	/// Runs in Awake so the position is set before any Start code reads it.
+	/// </summary>
+	void Awake()
+	{
+		if (localPosition)
+		{
+			transform.localPosition = position;
+		}
+		else
+		{
+			transform.position = position;
+		}
+	}
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// This class is deprecated and will be removed at some point. Use StoreRoot instead!
+public class StoreInstance : MonoBehaviour
+{
+}
