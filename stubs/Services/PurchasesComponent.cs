@@ -1,0 +1,7 @@
+// Plain stand-in for the in-app purchase SDK component (not rebuilt); see GameComponentStandIn.
+namespace Commercialization
+{
+	public class PurchasesComponent : GameComponentStandIn
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Plain stand-in for the native leaderboards service component (not rebuilt); see GameComponentStandIn.
+namespace LevelsAndLoyalty
+{
+	public class SlotsNativeLeaderboardsComponent : GameComponentStandIn
+	{
+	}
+}

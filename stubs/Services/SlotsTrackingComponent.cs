@@ -1,0 +1,7 @@
+// Plain stand-in for the analytics and tracking SDK component (not rebuilt); see GameComponentStandIn.
+namespace Kongregate
+{
+	public class SlotsTrackingComponent : GameComponentStandIn
+	{
+	}
+}
