@@ -14,8 +14,13 @@ public class BSlotsDataBind : MonoBehaviour
 
     void Awake()
     {
-        // Only registers for OnDataReady. No handler with that name is defined in this class.
+        // Binds again on OnDataReady, so a label enabled before the data handler existed fills in.
         NotificationCenter.DefaultCenter.AddObserver(this, "OnDataReady");
+    }
+
+    void OnDataReady(Notification notification)
+    {
+        bindData();
     }
 
 	// Use this for initialization

@@ -59,7 +59,7 @@ public class BigWinCollectionsManager : MonoBehaviour
 	{
 		showCollectionInfo += OnShowBigWinCollectionInfo;
 		saveWin += OnSaveBigWin;
-		LevelManager.onRebuildLevelList += this.checkForMissingMachines;
+		LevelManager.onRebuildLevelList += checkForMissingMachines;
 
 		// Only the first instance loads, so a re-created manager keeps the already loaded static
 		// data.
@@ -74,7 +74,7 @@ public class BigWinCollectionsManager : MonoBehaviour
 	{
 		showCollectionInfo -= OnShowBigWinCollectionInfo;
 		saveWin -= OnSaveBigWin;
-		LevelManager.onRebuildLevelList -= this.checkForMissingMachines;
+		LevelManager.onRebuildLevelList -= checkForMissingMachines;
 	}
 
 	/// <summary>

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Five Star's fill bar, shown only on Five Star machines.
+/// </summary>
+public class FiveStarFillBar : MonoBehaviour
+{
+}

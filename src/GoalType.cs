@@ -1,0 +1,7 @@
+/// <summary>
+/// The kinds of daily goal.
+/// </summary>
+public enum GoalType
+{
+	Collect
+}

@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A queue of the other popups: a window shows when none of those it showed is still up; the
+/// others wait, the highest priority first.
+/// </summary>
+public class OtherWindowsManager : MonoBehaviour
+{
+	private static OtherWindowsManager instance;
+	private readonly List<KeyValuePair<GameObject, int>> queued = new List<KeyValuePair<GameObject, int>>();
+	private readonly List<GameObject> open = new List<GameObject>();
+
+	public static OtherWindowsManager Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				instance = (OtherWindowsManager)FindObjectOfType(typeof(OtherWindowsManager));
+			}
+			if (instance == null)
+			{
+				instance = new GameObject("OtherWindowsManager").AddComponent<OtherWindowsManager>();
+			}
+			return instance;
+		}
+	}
+
+	public int DebugGetQueuedWindowsCount()
+	{
+		return queued.Count;
+	}
+
+	public int DebugGetActiveWindowsCount()
+	{
+		open.RemoveAll(window => window == null || !window.activeInHierarchy);
+		return open.Count;
+	}
+
+	public void ShowWindow(GameObject window)
+	{
+		ShowWindow(window, 0);
+	}
+
+	public void ShowWindow(GameObject window, int priority)
+	{
+		if (DebugGetActiveWindowsCount() > 0)
+		{
+			int at = queued.FindIndex(entry => entry.Value < priority);
+			queued.Insert(at < 0 ? queued.Count : at, new KeyValuePair<GameObject, int>(window, priority));
+			return;
+		}
+		open.Add(window);
+		NGUITools.SetActive(window, true);
+	}
+
+	void Update()
+	{
+		if (queued.Count > 0 && DebugGetActiveWindowsCount() == 0)
+		{
+			GameObject next = queued[0].Key;
+			queued.RemoveAt(0);
+			ShowWindow(next, 0);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A level's sounds.
+/// </summary>
+[Serializable]
+public class SoundSet
+{
+	public AudioClip freeSpinsMusic;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle arena's prize choice (Knight, Pyramid, Atlantis City).
+/// </summary>
+public class UIBattleArena : MonoBehaviour
+{
+}
