@@ -46,12 +46,12 @@ public class ReelWinCycler : MonoSingleton<ReelWinCycler>
 	}
 
 	/// <summary>
-	/// The first win flashes on the next frame.
+	/// The first win flashes once the boxes of all the wins have shown for cycleTime.
 	/// </summary>
 	public void StartCycling()
 	{
 		current = -1;
-		nextFlash = wins.Count > 0 ? Time.time : float.MaxValue;
+		nextFlash = wins.Count > 0 ? Time.time + cycleTime : float.MaxValue;
 	}
 
 	void Update()

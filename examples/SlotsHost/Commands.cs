@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace SlotsHost
@@ -97,21 +98,25 @@ namespace SlotsHost
 			return words;
 		}
 
-		/// <summary>A scene object by its path from the root, inactive ones too; null when none.</summary>
+		/// <summary>A scene object by its path from the root, inactive ones too; null when none.
+		/// Name[n] stands for the nth of several children of one name.</summary>
 		public static GameObject Find(string path)
 		{
 			string[] names = path.Split('/');
 			GameObject found = Engine.Roots.FirstOrDefault(root => root.name == names[0] && root);
 			for (int i = 1; i < names.Length && found != null; i++)
 			{
+				// Name[n] is the nth child of that name, from 0.
+				Match indexed = Regex.Match(names[i], @"^(.*)\[(\d+)\]$");
+				string name = indexed.Success ? indexed.Groups[1].Value : names[i];
+				int skip = indexed.Success ? int.Parse(indexed.Groups[2].Value) : 0;
 				GameObject parent = found;
 				found = null;
-				for (int c = 0; c < parent.transform.childCount; c++)
+				for (int c = 0; c < parent.transform.childCount && found == null; c++)
 				{
-					if (parent.transform.GetChild(c).name == names[i])
+					if (parent.transform.GetChild(c).name == name && skip-- == 0)
 					{
 						found = parent.transform.GetChild(c).gameObject;
-						break;
 					}
 				}
 			}

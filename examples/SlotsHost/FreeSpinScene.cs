@@ -110,6 +110,7 @@ namespace SlotsHost
 			AtlantisCityResults results = Window<AtlantisCityResults>("AtlantisResults");
 			results.atlantasTotalBonusCount = Make.Label("BonusCount", results.gameObject);
 			results.atlantasTotalBonusValue = Make.Label("BonusValue", results.gameObject);
+			results.continueButton = Make.Button("Continue", results.gameObject);
 			return results.gameObject;
 		}
 

@@ -36,6 +36,8 @@ namespace SlotsHost
 			Make.Set(winBoxes, "flyingStarParent", flyingStars.transform);
 			Make.Set(winBoxes, "flyingStarMidPoint", Make.Object("MidPoint", flyingStars).transform);
 			Make.Sprite("PowerUpWinBox", game, "power_up_box").gameObject.tag = "PowerUpWinBox";
+			// An effect to fly with CreateFlyingGenericEffect; it stays where it is until a copy flies.
+			Make.Sprite("Sparkle", Make.Object("Effects", game), "sparkle").gameObject.AddComponent<FlyToTarget>();
 
 			Make.Add<LinesManager>("Lines", game);
 			ReelWinCycler cycler = Make.Add<ReelWinCycler>("WinCycler", game);
@@ -132,7 +134,7 @@ namespace SlotsHost
 			Orb("Orb", dragon.gameObject, Color.red);
 
 			GoldenDragonMultiplierMessage message = Make.Add<GoldenDragonMultiplierMessage>("ScatterMessage", parent);
-			message.effectRoot = Make.Object("Effect", message.gameObject, false);
+			message.effectRoot = Make.Object("Effect", message.gameObject);
 			message.messageTween = Make.Object("Tween", message.effectRoot, false);
 			message.effectMessage = Make.Add<EasyFontTextMesh>("Message", message.effectRoot);
 			message.glowEffectMessage = Make.Add<EasyFontTextMesh>("Glow", message.effectRoot);

@@ -1,0 +1,87 @@
+using Xunit;
+
+namespace Slots.Tests
+{
+	public class FreeSpinTests
+	{
+		// Seed 98 draws three free-spin symbols; seed 22 draws seven line wins with three wilds.
+		const string FreeSpinsWon = "frames 2\ncall UnityEngine.Random InitState 98\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 1.6\n";
+		const string WildsWon = "frames 2\ncall UnityEngine.Random InitState 22\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 1.1\n";
+
+		[Fact]
+		public void FreeSpinsGoFromTheAwardToTheResults()
+		{
+			string output = new HostRun().Run(FreeSpinsWon + "show Game/FreeSpinUI/StartBar/Label\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 1.1\nshow Game/FreeSpinUI/StatusBar/Remaining\nshow Game/FreeSpinUI/StatusBar/FiveStarBadge\nwait 45\nshow Game/FreeSpinUI/StatusBar/TotalWon\nshow Game/FreeSpinUI/Results/Label\nshow Game/Controls/SpinControls\n");
+			Assert.Equal("Game/FreeSpinUI/StartBar/Label on \"YOU EARNED 5 BONUS SPINS\"\n", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label"));
+			Assert.Equal("Game/FreeSpinUI/StatusBar/Remaining on \"4\"\n", HostRun.After(output, "show Game/FreeSpinUI/StatusBar/Remaining"));
+			Assert.Equal("Game/FreeSpinUI/StatusBar/FiveStarBadge off [five_star]\n", HostRun.After(output, "show Game/FreeSpinUI/StatusBar/FiveStarBadge"));
+			string total = HostRun.After(output, "show Game/FreeSpinUI/StatusBar/TotalWon").Split('"')[1];
+			Assert.NotEqual("0", total);
+			Assert.Equal("Game/FreeSpinUI/Results/Label on \"YOU WON " + total + " CREDITS\"\n", HostRun.After(output, "show Game/FreeSpinUI/Results/Label"));
+			Assert.StartsWith("Game/Controls/SpinControls on", HostRun.After(output, "show Game/Controls/SpinControls"));
+		}
+
+		[Fact]
+		public void CasinoWinStartsAStreakOfRespins()
+		{
+			string output = new HostRun().Run(WildsWon + "show Game/FreeSpinUI/RespinStreak\nshow Game/Controls/SpinControls\ncall Game/FreeSpinUI/StatusBar:UIPanel alpha\nwait 15\nshow Game/FreeSpinUI/RespinStreak\nshow Game/Controls/SpinControls\n", "SLOTS_GENIE", "Casino");
+			Assert.StartsWith("Game/FreeSpinUI/RespinStreak on \"WINNING STREAK! RESPIN!\"", HostRun.After(output, "show Game/FreeSpinUI/RespinStreak"));
+			Assert.StartsWith("Game/Controls/SpinControls off", HostRun.After(output, "show Game/Controls/SpinControls"));
+			Assert.Equal("0\n", HostRun.After(output, "call Game/FreeSpinUI/StatusBar:UIPanel alpha"));
+			Assert.StartsWith("Game/FreeSpinUI/RespinStreak off", HostRun.After(output, "show Game/FreeSpinUI/RespinStreak", 2));
+			Assert.StartsWith("Game/Controls/SpinControls on", HostRun.After(output, "show Game/Controls/SpinControls", 2));
+		}
+
+		[Theory]
+		[InlineData("Plato", "3")]
+		[InlineData("FlamingPhoenix", "0")]
+		public void LockedWildsShowTheIndicatorWhileTheRespinsLast(string machine, string respinsCountedAtTheEnd)
+		{
+			string output = new HostRun().Run(WildsWon + "show Game/FreeSpinUI/LockedSymbols\nwait 9\nshow Game/FreeSpinUI/LockedSymbols\n", "SLOTS_GENIE", machine);
+			string during = HostRun.After(output, "show Game/FreeSpinUI/LockedSymbols");
+			Assert.StartsWith("Game/FreeSpinUI/LockedSymbols on", during);
+			Assert.Contains("Locked off \"3\"", during);
+			Assert.Contains("LockedSymbols/Respins off \"" + respinsCountedAtTheEnd + "\"", HostRun.After(output, "show Game/FreeSpinUI/LockedSymbols", 2));
+		}
+
+		[Fact]
+		public void PitsRespinsShowTheirMessage()
+		{
+			string output = new HostRun().Run(WildsWon + "show Game/FreeSpinUI/RespinStreak\nwait 9\nshow Game/FreeSpinUI/RespinStreak\n", "SLOTS_GENIE", "Pits");
+			Assert.StartsWith("Game/FreeSpinUI/RespinStreak on \"RESPIN WITH THE WILDS LOCKED!\"", HostRun.After(output, "show Game/FreeSpinUI/RespinStreak"));
+			Assert.StartsWith("Game/FreeSpinUI/RespinStreak off", HostRun.After(output, "show Game/FreeSpinUI/RespinStreak", 2));
+		}
+
+		[Fact]
+		public void StarburstWildsExpandAndRespin()
+		{
+			string output = new HostRun().Run(WildsWon + "call SlotsEngine.Instance.machine reelsExpandingAndLocking\nwait 1.6\nshow Game/FreeSpinUI/WildRespin\n", "SLOTS_GENIE", "Starburst");
+			Assert.Equal("False\nTrue\nTrue\nTrue\nFalse\n", HostRun.After(output, "call SlotsEngine.Instance.machine reelsExpandingAndLocking"));
+			Assert.StartsWith("Game/FreeSpinUI/WildRespin on", HostRun.After(output, "show Game/FreeSpinUI/WildRespin"));
+			output = new HostRun().Run(FreeSpinsWon + "send Game/FreeSpinUI OnStartFreeSpinPressed\nwait 1.1\nshow Game/Reels/ReelFX\n", "SLOTS_GENIE", "Starburst");
+			Assert.Contains("ReelFXTypeSparklingReelBorder on", HostRun.After(output, "show Game/Reels/ReelFX"));
+		}
+
+		[Fact]
+		public void FiveStarFreeSpinsEndWithTheChoiceOfABonus()
+		{
+			string output = new HostRun().Run(FreeSpinsWon + "show Game/FreeSpinUI/FiveStarFill\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 45\nshow Game/FreeSpinUI/ChooseABonus\nshow Game/FreeSpinUI/Results\nshow Game/Controls/TopBar\n", "SLOTS_GENIE", "FiveStar");
+			Assert.Equal("Game/FreeSpinUI/FiveStarFill on\n", HostRun.After(output, "show Game/FreeSpinUI/FiveStarFill"));
+			Assert.Equal("Game/FreeSpinUI/ChooseABonus on\n", HostRun.After(output, "show Game/FreeSpinUI/ChooseABonus"));
+			Assert.StartsWith("Game/FreeSpinUI/Results off", HostRun.After(output, "show Game/FreeSpinUI/Results"));
+			Assert.Equal("Game/Controls/TopBar off [top_bar]\n", HostRun.After(output, "show Game/Controls/TopBar"));
+		}
+
+		[Fact]
+		public void AtlantisCityPaysItsBonusSymbolsAtTheEnd()
+		{
+			string output = new HostRun().Run(FreeSpinsWon + "send Game/FreeSpinUI OnStartFreeSpinPressed\nwait 45\nshow Game/FreeSpinUI/AtlantisResults\ncall SlotsEngine.Instance HasState OVERLAY\nsend Game/FreeSpinUI/AtlantisResults/Continue OnClick\ncall SlotsEngine.Instance HasState OVERLAY\n", "SLOTS_GENIE", "AtlantisCity");
+			string results = HostRun.After(output, "show Game/FreeSpinUI/AtlantisResults");
+			int count = int.Parse(results.Split('"')[1]);
+			Assert.True(count > 0);
+			Assert.Contains("BonusValue on \"" + (count * 10) + "\"", results);
+			Assert.Equal("True\n", HostRun.After(output, "call SlotsEngine.Instance HasState OVERLAY"));
+			Assert.Equal("False\n", HostRun.After(output, "call SlotsEngine.Instance HasState OVERLAY", 2));
+		}
+	}
+}
