@@ -35,6 +35,7 @@ namespace SlotsHost
 			Make.Set(sale, "pricePackageLabel", Make.Label("Price", sale.gameObject));
 			Make.Set(sale, "creditsAmountLabel", Make.Label("Credits", sale.gameObject));
 			Make.Set(sale, "buttonPackage", Make.Button("BuyButton", sale.gameObject));
+			Make.Button("CloseButton", sale.gameObject).AddComponent<CloseOnClick>().window = sale.gameObject;
 
 			TournamentLeavePopUp leave = Make.Add<TournamentLeavePopUp>("TournamentLeave", popups, false);
 			Make.Set(leave, "placeLabel", Make.Label("Place", leave.gameObject));
@@ -42,6 +43,7 @@ namespace SlotsHost
 			Make.Set(leave, "rangePlaceLabel", Make.Label("Range", leave.gameObject));
 			Make.Set(leave, "prizeAmountLabel", Make.Label("Prize", leave.gameObject));
 			Make.Set(leave, "leaveButton", Make.Button("LeaveButton", leave.gameObject));
+			Make.Button("StayButton", leave.gameObject).AddComponent<CloseOnClick>().window = leave.gameObject;
 		}
 
 		static Ordinal Ordinal(GameObject parent)

@@ -75,6 +75,7 @@ namespace SlotsHost
 			window.leftSpinsCounterText = Make.Label("SpinsLeft", spin);
 			window.spinButton = Make.Button("SpinButton", spin);
 			window.cancelButton = Make.Button("CloseButton", spin);
+			window.cancelButton.AddComponent<CloseOnClick>().window = go;
 
 			GameObject purchase = window.wheelPurchasePopup = Make.Object("PurchasePopup", go);
 			window.purchaseDescriptionText = Make.Label("Description", purchase);
