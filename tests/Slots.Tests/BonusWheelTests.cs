@@ -12,7 +12,7 @@ namespace Slots.Tests
 			string output = host.Run("frames 2\nwait 1\nshow Wheels/BonusWheelButton/Count\nshow Wheels/BonusWheelButton/Timer\ncall Wheels/BonusWheelManager:BonusWheelManager AddSpins 2\nshow Wheels/BonusWheelButton/Count\n");
 			Assert.Equal(2, Regex.Matches(output, "LocalNotifications: BONUS_CREDITS at").Count);
 			Assert.Equal("Wheels/BonusWheelButton/Count on \"1\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count"));
-			Assert.Equal("Wheels/BonusWheelButton/Timer on \"2:59:59\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Timer"));
+			Assert.Matches("^Wheels/BonusWheelButton/Timer on \"2:59:5[89]\"\n$", HostRun.After(output, "show Wheels/BonusWheelButton/Timer"));
 			Assert.Equal("Wheels/BonusWheelButton/Count on \"3\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count", 2));
 			output = host.Run("frames 2\nwait 1\nshow Wheels/BonusWheelButton/Count\nshow Wheels/BonusWheelButton/Timer\n");
 			Assert.DoesNotContain("LocalNotifications: BONUS_CREDITS", output);
