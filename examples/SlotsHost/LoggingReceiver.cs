@@ -1,6 +1,6 @@
 // A receiver for the messages that the scene's inspector settings name (BSlotsDataBind's
 // callWhenFinished) and for the notifications that the game's other scenes would hear (leaving
-// the game scene, a level about to load): it logs that they reached it.
+// the game scene, a level about to load, the free package redeemed): it logs that they reached it.
 using UnityEngine;
 
 namespace SlotsHost
@@ -11,6 +11,7 @@ namespace SlotsHost
 		{
 			NotificationCenter.DefaultCenter.AddObserver(this, "LeaveGameScene");
 			NotificationCenter.DefaultCenter.AddObserver(this, "OnLevelLoadingSoon");
+			NotificationCenter.DefaultCenter.AddObserver(this, "BackupFreeRedeemed");
 		}
 
 		void OnLabelBound()
@@ -26,6 +27,11 @@ namespace SlotsHost
 		public void OnLevelLoadingSoon(Notification notification)
 		{
 			Debug.Log(name + ": OnLevelLoadingSoon reached");
+		}
+
+		public void BackupFreeRedeemed(Notification notification)
+		{
+			Debug.Log(name + ": BackupFreeRedeemed reached");
 		}
 	}
 }

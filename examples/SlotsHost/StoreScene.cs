@@ -1,5 +1,6 @@
 // The store prefab that StoreRoot and StoreRootOnDemand load (Resources/prefabs/StoreRoot): the
-// store screen with an empty item grid that fills itself from the store item button prefab.
+// store controller and the store screen with an empty item grid that fills itself from the store
+// item button prefab.
 using UnityEngine;
 
 namespace SlotsHost
@@ -9,6 +10,7 @@ namespace SlotsHost
 		public static void Build()
 		{
 			GameObject store = Make.Resource("prefabs/StoreRoot", Engine.Prefab("StoreRoot"));
+			store.AddComponent<StoreController>();
 			store.AddComponent<StoreViewUI>().chainBonusWindow = Make.Label("ChainBonus", store, "CHAIN BONUS", false).gameObject;
 			GameObject grid = Make.Object("Grid", store);
 			grid.AddComponent<StoreItemGrid>().buttonPrefab = ButtonPrefab();
