@@ -4,27 +4,9 @@ using UnityEngine;
 /// The auto-spin button: a click switches auto-spin on or off; while it is on, the engine spins
 /// again whenever it can.
 /// </summary>
-public class ButtonAutoSpin : MonoBehaviour
+public class ButtonAutoSpin : MonoSingletonSelfGenerating<ButtonAutoSpin>
 {
-	private static ButtonAutoSpin instance;
-
 	public bool autoSpinActive;
-
-	public static ButtonAutoSpin Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				instance = (ButtonAutoSpin)FindObjectOfType(typeof(ButtonAutoSpin));
-			}
-			if (instance == null)
-			{
-				instance = new GameObject("ButtonAutoSpin").AddComponent<ButtonAutoSpin>();
-			}
-			return instance;
-		}
-	}
 
 	void OnClick()
 	{

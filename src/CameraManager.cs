@@ -4,26 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The scene's cameras: the active one, and the switch to the others.
 /// </summary>
-public class CameraManager : MonoBehaviour
+public class CameraManager : MonoSingletonSelfGenerating<CameraManager>
 {
-	private static CameraManager instance;
-
-	public static CameraManager Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				instance = (CameraManager)FindObjectOfType(typeof(CameraManager));
-			}
-			if (instance == null)
-			{
-				instance = new GameObject("CameraManager").AddComponent<CameraManager>();
-			}
-			return instance;
-		}
-	}
-
 	/// <summary>
 	/// The first enabled camera of the scene.
 	/// </summary>

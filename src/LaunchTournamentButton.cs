@@ -7,13 +7,13 @@ public class LaunchTournamentButton : MonoBehaviour
 {
 	public UISprite logo;
 	public string machineName;
+	public int slot;
 	private TournamentGamePanel panel;
-	private int index;
 
 	public void init(TournamentGamePanel panel, int index)
 	{
 		this.panel = panel;
-		this.index = index;
+		slot = index;
 	}
 
 	public void setLevel(string machineName)

@@ -5,34 +5,18 @@ using UnityEngine;
 /// The levels (machines), taken from the active LevelDefinitions under it, the one being played,
 /// and the switch to another one after loadLevelDelay.
 /// </summary>
-public class LevelManager : MonoBehaviour
+public class LevelManager : MonoSingleton<LevelManager>
 {
 	private const string LAST_LEVEL_KEY = "last_level";
 
 	public static Action onRebuildLevelList = delegate { };
 
-	private static LevelManager instance;
 	private static LevelDefinition currentLevel;
 
 	public string startLevel;
 	public float loadLevelDelay;
 	public LevelDefinition[] levels = new LevelDefinition[0];
 	private string nextLevel;
-
-	/// <summary>
-	/// The manager; null when the game scene has none.
-	/// </summary>
-	public static LevelManager Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				instance = (LevelManager)FindObjectOfType(typeof(LevelManager));
-			}
-			return instance;
-		}
-	}
 
 	/// <summary>
 	/// The level being played: at first startLevel, or the first level.

@@ -5,27 +5,10 @@ using UnityEngine;
 /// A queue of the other popups: a window shows when none of those it showed is still up; the
 /// others wait, the highest priority first.
 /// </summary>
-public class OtherWindowsManager : MonoBehaviour
+public class OtherWindowsManager : MonoSingletonSelfGenerating<OtherWindowsManager>
 {
-	private static OtherWindowsManager instance;
 	private readonly List<KeyValuePair<GameObject, int>> queued = new List<KeyValuePair<GameObject, int>>();
 	private readonly List<GameObject> open = new List<GameObject>();
-
-	public static OtherWindowsManager Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				instance = (OtherWindowsManager)FindObjectOfType(typeof(OtherWindowsManager));
-			}
-			if (instance == null)
-			{
-				instance = new GameObject("OtherWindowsManager").AddComponent<OtherWindowsManager>();
-			}
-			return instance;
-		}
-	}
 
 	public int DebugGetQueuedWindowsCount()
 	{
