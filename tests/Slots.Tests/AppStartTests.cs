@@ -8,7 +8,7 @@ namespace Slots.Tests
 		[Fact]
 		public void StartSetsUpTheGameAndTheServerAnswerReachesTheApp()
 		{
-			string output = new HostRun().Run("frames 1\nframes 1\nframes 80\ncall GlobalGameNames currentGame\ncall Localization.instance currentLanguage\nshow DefaultNGUI\ncall App:SlotsApp initCustomBackend\nframes 2\n", "NANACAT");
+			string output = new HostRun().Run("frames 1\nframes 1\nframes 80\ncall GlobalGameNames currentGame\ncall Localization.instance currentLanguage\nshow DefaultNGUI\ncall App:SlotsApp initCustomBackend\nframes 2\ncall App:SlotsApp startApp\ncall SlotsApp.Data.tournaments Count\n", "NANACAT");
 			Assert.Contains("Language: English", HostRun.After(output, "frames 1"));
 			string answered = HostRun.After(output, "frames 1", 2);
 			Assert.StartsWith("GameServer: sync answered with no data\nReceiver: OnLabelBound reached\n", answered);
@@ -23,6 +23,8 @@ namespace Slots.Tests
 			Assert.Contains("AdsComponent: told of the server update", later);
 			Assert.DoesNotContain("set up with", later);
 			Assert.Single(Regex.Matches(output, "Tracker: event UIButtonLog_PlayButton"));
+			// A second handler would prefix the definitions' path once more and find none.
+			Assert.Equal("3\n", HostRun.After(output, "call SlotsApp.Data.tournaments Count"));
 		}
 	}
 }

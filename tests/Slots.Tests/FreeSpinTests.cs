@@ -5,13 +5,15 @@ namespace Slots.Tests
 	public class FreeSpinTests
 	{
 		// Seed 98 draws three free-spin symbols; seed 22 draws seven line wins with three wilds.
-		const string FreeSpinsWon = "frames 2\ncall UnityEngine.Random InitState 98\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 1.6\n";
+		const string FreeSpinsWon = "frames 2\ncall UnityEngine.Random InitState 98\ncall SlotsEngine.Instance PlayerPressSpinButton\ncall App.Player credits\nwait 1.6\n";
 		const string WildsWon = "frames 2\ncall UnityEngine.Random InitState 22\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 1.1\n";
 
 		[Fact]
 		public void FreeSpinsGoFromTheAwardToTheResults()
 		{
 			string output = new HostRun().Run(FreeSpinsWon + "show Game/FreeSpinUI/StartBar/Label\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 1.1\nshow Game/FreeSpinUI/StatusBar/Remaining\nshow Game/FreeSpinUI/StatusBar/FiveStarBadge\nwait 45\nshow Game/FreeSpinUI/StatusBar/TotalWon\nshow Game/FreeSpinUI/Results/Label\nshow Game/Controls/SpinControls\n");
+			// A paid spin costs its bet on each of the 20 lines.
+			Assert.Equal("4980\n", HostRun.After(output, "call App.Player credits"));
 			Assert.Equal("Game/FreeSpinUI/StartBar/Label on \"YOU EARNED 5 BONUS SPINS\"\n", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label"));
 			Assert.Equal("Game/FreeSpinUI/StatusBar/Remaining on \"4\"\n", HostRun.After(output, "show Game/FreeSpinUI/StatusBar/Remaining"));
 			Assert.Equal("Game/FreeSpinUI/StatusBar/FiveStarBadge off [five_star]\n", HostRun.After(output, "show Game/FreeSpinUI/StatusBar/FiveStarBadge"));
