@@ -55,6 +55,9 @@ namespace Slots.Tests
 			Click("SpinPopup/SpinButton");
 			Engine.Wait(17f);
 			decimal multiplier = Economy.multiplierWheel[Economy.multiplierWheelResultIndex];
+			Transform wedges = SlotsHost.Commands.Find(Wheel + "/Wheel/Wedges").transform;
+			float angle = wedges.GetChild(Economy.multiplierWheelResultIndex).GetComponent<WheelWedgeData>().angle;
+			Assert.Equal(Quaternion.Euler(new Vector3(0f, 0f, angle)).eulerAngles.z, wedges.localRotation.eulerAngles.z, 3);
 			Assert.Equal(multiplier, (decimal)spun["multiplier"]);
 			Assert.Equal(1000m * multiplier, (decimal)spun["newreward"]);
 			Assert.Equal(multiplier, MultiplierWheelManager.LastMultiplierValue);
