@@ -3,23 +3,17 @@ using UnityEngine;
 /// <summary>
 /// Scene singleton that creates a GameObject with its T when the scene has none.
 /// </summary>
-public class MonoSingletonSelfGenerating<T> : MonoBehaviour where T : MonoBehaviour
+public class MonoSingletonSelfGenerating<T> : MonoSingleton<T> where T : MonoBehaviour
 {
-	private static T instance;
-
-	public static T Instance
+	public static new T Instance
 	{
 		get
 		{
-			if (instance == null)
+			if (MonoSingleton<T>.Instance == null)
 			{
-				instance = (T)FindObjectOfType(typeof(T));
+				_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
 			}
-			if (instance == null)
-			{
-				instance = new GameObject(typeof(T).Name).AddComponent<T>();
-			}
-			return instance;
+			return _Instance;
 		}
 	}
 }
