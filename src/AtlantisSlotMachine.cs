@@ -26,7 +26,6 @@ public class AtlantisSlotMachine : SlotMachine
 			return 0;
 		}
 		finalFreespinExtraBonus = totalFreespinBonusSymbols * bet * BETS_PER_BONUS_SYMBOL;
-		finalCreditPayout = finalFreespinExtraBonus;
 		return finalFreespinExtraBonus;
 	}
 }

@@ -1,6 +1,7 @@
 /// <summary>
-/// Casino: a winning spin locks its winning symbols and gives a respin; each winning respin grows
-/// the streak and gives another, up to five; a spin without a win ends it.
+/// Casino: a winning spin locks its winning symbols and gives a respin; each respin that makes a
+/// new win with a respun symbol grows the streak and gives another, up to five; a spin without a
+/// new win ends it. The held wins were paid on the spin that made them.
 /// </summary>
 public class CasinoSlotMachine : SlotMachine
 {
@@ -14,7 +15,16 @@ public class CasinoSlotMachine : SlotMachine
 		{
 			return 0;
 		}
-		if (won > 0 && winningStreak < MAX_STREAK)
+		decimal held = 0;
+		if (spinType == SpinType.RESPIN)
+		{
+			foreach (ReelWinProperties win in wins.FindAll(win => win.cells.TrueForAll(cell => symbolsLocked[cell[0], cell[1]])))
+			{
+				held += win.amount;
+				wins.Remove(win);
+			}
+		}
+		if (won > held && winningStreak < MAX_STREAK)
 		{
 			winningStreak++;
 			foreach (ReelWinProperties win in wins)
@@ -30,6 +40,6 @@ public class CasinoSlotMachine : SlotMachine
 		{
 			winningStreak = 0;
 		}
-		return 0;
+		return -held;
 	}
 }

@@ -276,7 +276,7 @@ public class SlotMachine
 			total += AddWin(minigames, minigameHitCreditValue, minigameHitCreditValue.ToString(Game.numberFormatInt)).amount;
 		}
 		List<int[]> wilds = Cells(SYMBOL_WILD);
-		if (spinType != SpinType.RESPIN && wilds.Count >= 3 && (type == MachineType.Plato || type == MachineType.Pits || type == MachineType.FlamingPhoenix))
+		if (!HoldsWilds() && wilds.Count >= 3 && (type == MachineType.Plato || type == MachineType.Pits || type == MachineType.FlamingPhoenix))
 		{
 			foreach (int[] cell in wilds)
 			{
@@ -285,11 +285,20 @@ public class SlotMachine
 			QueueTokens(SpinType.RESPIN, RESPINS_FOR_WILDS);
 		}
 		total += OnEvaluated(total);
+		finalCreditPayout = total;
 		if (spinType == SpinType.FREESPIN)
 		{
 			totalFreespinPayout += total;
 		}
 		return total;
+	}
+
+	/// <summary>
+	/// Whether the spin plays with the wild feature's wilds held, so that they give no new feature.
+	/// </summary>
+	protected virtual bool HoldsWilds()
+	{
+		return spinType == SpinType.RESPIN;
 	}
 
 	/// <summary>

@@ -34,6 +34,39 @@ namespace Slots.Tests
 			Assert.StartsWith("Game/Controls/SpinControls on", HostRun.After(output, "show Game/Controls/SpinControls", 2));
 		}
 
+		[Fact]
+		public void ASpinsCreditPayoutHoldsTheFreeSpinWindowsLonger()
+		{
+			// On Knight seed 98 pays 5 with the free spins: the start window comes 2.5 s after the spin.
+			string output = new HostRun().Run(FreeSpinsWon + "wait 1.3\nshow Game/FreeSpinUI/StartBar/Label\nwait 0.8\nshow Game/FreeSpinUI/StartBar/Label\n", "SLOTS_GENIE", "Knight");
+			Assert.StartsWith("Game/FreeSpinUI/StartBar/Label off", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label"));
+			Assert.StartsWith("Game/FreeSpinUI/StartBar/Label on", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label", 2));
+			// Seed 503's fifth and last free spin ends 11.3 s after the start and pays 10: the results
+			// wait 3.2 s after it.
+			output = new HostRun().Run("frames 2\ncall UnityEngine.Random InitState 503\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 2\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 13\nshow Game/FreeSpinUI/Results/Label\nwait 2.5\nshow Game/FreeSpinUI/Results/Label\n");
+			Assert.StartsWith("Game/FreeSpinUI/Results/Label off", HostRun.After(output, "show Game/FreeSpinUI/Results/Label"));
+			Assert.StartsWith("Game/FreeSpinUI/Results/Label on", HostRun.After(output, "show Game/FreeSpinUI/Results/Label", 2));
+		}
+
+		[Fact]
+		public void CasinoRespinsPayOnlyNewWinsAndStopWithoutOne()
+		{
+			// Seed 22 wins 155; the first respin makes a new win of 90, the second none.
+			string output = new HostRun().Run(WildsWon + "wait 6\ncall App.Player credits\ncall SlotsEngine.Instance.machine NextToken\n", "SLOTS_GENIE", "Casino");
+			Assert.Equal("5225\n", HostRun.After(output, "call App.Player credits"));
+			Assert.Equal("NORMAL\n", HostRun.After(output, "call SlotsEngine.Instance.machine NextToken"));
+		}
+
+		[Fact]
+		public void PlatoFeatureWonInFreeSpinsHoldsItsWildsOverTheNextFreeSpins()
+		{
+			// Seed 503's first free spin on Plato lands three wilds.
+			string output = new HostRun().Run("frames 2\ncall UnityEngine.Random InitState 503\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 2\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 7\nshow Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked\ncall SlotsEngine.Instance.machine respinFeatureSpins\nwait 2.5\nshow Game/Controls/SpinControls/SpinButton\n", "SLOTS_GENIE", "Plato");
+			Assert.Equal("Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked on \"3\"\n", HostRun.After(output, "show Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked"));
+			Assert.Equal("1\n", HostRun.After(output, "call SlotsEngine.Instance.machine respinFeatureSpins"));
+			Assert.Equal("Game/Controls/SpinControls/SpinButton off\n", HostRun.After(output, "show Game/Controls/SpinControls/SpinButton"));
+		}
+
 		[Theory]
 		[InlineData("Plato", "3")]
 		[InlineData("FlamingPhoenix", "0")]
