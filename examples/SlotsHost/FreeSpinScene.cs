@@ -8,9 +8,9 @@ namespace SlotsHost
 {
 	public static class FreeSpinScene
 	{
-		public static void Build()
+		public static void Build(GameObject freeSpinUI)
 		{
-			List<GameObject> common = new List<GameObject> { StartBar(), StatusBar(), Results(), FlyingStars(), Message(), BonusStars() };
+			List<GameObject> common = new List<GameObject> { StartBar(freeSpinUI), StatusBar(), Results(), FlyingStars(), Message(), BonusStars() };
 			GameObject fiveStarFill = Window<FiveStarFillBar>("FiveStarFill").gameObject;
 			GameObject chooseABonus = Window<ChooseABonus>("ChooseABonus").gameObject;
 			GameObject atlantisResults = AtlantisResults();
@@ -46,11 +46,15 @@ namespace SlotsHost
 			return prefab.AddComponent<T>();
 		}
 
-		static GameObject StartBar()
+		/// <summary>The start window darkens the reels while it is up; its button starts the free spins.</summary>
+		static GameObject StartBar(GameObject freeSpinUI)
 		{
 			FreeSpinStartBar bar = Window<FreeSpinStartBar>("StartBar");
+			bar.gameObject.AddComponent<DarkenReelsOnActivate>();
 			bar.spinsStartLabel = Make.Label("Label", bar.gameObject);
-			Make.Button("StartButton", bar.gameObject);
+			MessageOnClick start = Make.Button("StartButton", bar.gameObject).AddComponent<MessageOnClick>();
+			start.target = freeSpinUI;
+			start.message = "OnStartFreeSpinPressed";
 			return bar.gameObject;
 		}
 

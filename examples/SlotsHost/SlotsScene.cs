@@ -62,8 +62,7 @@ namespace SlotsHost
 			sounds.rewards.freeSpinsStartSound = Make.Clip("free_spins_start");
 			sounds.reels.spinLongerLoop = Make.Clip("spin_longer");
 			Make.Add<OtherWindowsManager>("OtherWindows", game);
-			FreeSpinScene.Build();
-			Make.Add<FreeSpinUI>("FreeSpinUI", game);
+			FreeSpinScene.Build(Make.Add<FreeSpinUI>("FreeSpinUI", game).gameObject);
 
 			LineHelp(game, "LineHelp", 0, 10);
 			LineHelp(game, "LineHelpPage2", 15, 10);

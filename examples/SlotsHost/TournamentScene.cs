@@ -34,7 +34,9 @@ namespace SlotsHost
 			Make.Set(sale, "placeLabel", Make.Label("Place", sale.gameObject));
 			Make.Set(sale, "pricePackageLabel", Make.Label("Price", sale.gameObject));
 			Make.Set(sale, "creditsAmountLabel", Make.Label("Credits", sale.gameObject));
-			Make.Set(sale, "buttonPackage", Make.Button("BuyButton", sale.gameObject));
+			GameObject buy = Make.Button("BuyButton", sale.gameObject);
+			buy.AddComponent<DispatchOnClick>().eventName = "OnPurchaseTournamentSale";
+			Make.Set(sale, "buttonPackage", buy);
 			Make.Button("CloseButton", sale.gameObject).AddComponent<CloseOnClick>().window = sale.gameObject;
 
 			TournamentLeavePopUp leave = Make.Add<TournamentLeavePopUp>("TournamentLeave", popups, false);

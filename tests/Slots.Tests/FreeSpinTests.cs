@@ -11,7 +11,7 @@ namespace Slots.Tests
 		[Fact]
 		public void FreeSpinsGoFromTheAwardToTheResults()
 		{
-			string output = new HostRun().Run(FreeSpinsWon + "show Game/FreeSpinUI/StartBar/Label\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 1.1\nshow Game/FreeSpinUI/StatusBar/Remaining\nshow Game/FreeSpinUI/StatusBar/FiveStarBadge\nwait 45\nshow Game/FreeSpinUI/StatusBar/TotalWon\nshow Game/FreeSpinUI/Results/Label\nshow Game/Controls/SpinControls\n");
+			string output = new HostRun().Run(FreeSpinsWon + "show Game/FreeSpinUI/StartBar/Label\nsend Game/FreeSpinUI/StartBar/StartButton OnClick\nwait 1.1\nshow Game/FreeSpinUI/StatusBar/Remaining\nshow Game/FreeSpinUI/StatusBar/FiveStarBadge\nwait 45\nshow Game/FreeSpinUI/StatusBar/TotalWon\nshow Game/FreeSpinUI/Results/Label\nshow Game/Controls/SpinControls\n");
 			// A paid spin costs its bet on each of the 20 lines.
 			Assert.Equal("4980\n", HostRun.After(output, "call App.Player credits"));
 			Assert.Equal("Game/FreeSpinUI/StartBar/Label on \"YOU EARNED 5 BONUS SPINS\"\n", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label"));

@@ -37,10 +37,10 @@ namespace Slots.Tests
 		[Fact]
 		public void TournamentWithoutPayoutOffersTheSale()
 		{
-			string output = Server("Casino", 6, 40, 0, 80).Run("frames 2\nwait 7\nshow Popups/TournamentSale\ncall TimedSalesHandler:TimedSalesHandler isTournamentSaleActived\ncall EventExtension DispatchEvent Popups/TournamentSale/BuyButton OnPurchaseTournamentSale\n", "SLOTS_GENIE", "Casino");
+			string output = Server("Casino", 6, 40, 0, 80).Run("frames 2\nwait 7\nshow Popups/TournamentSale\ncall TimedSalesHandler:TimedSalesHandler isTournamentSaleActived\nsend Popups/TournamentSale/BuyButton OnClick\n", "SLOTS_GENIE", "Casino");
 			Assert.Contains("TopDetail on \"TOP 25 GET PRIZES\"\nPopups/TournamentSale/PrizePool on \"The prize pool was 250,000. Better luck next time!\"\nPopups/TournamentSale/Place on \"40\"\nPopups/TournamentSale/Price on \"FOR ONLY $1.99\"\nPopups/TournamentSale/Credits on \"2,600\"", HostRun.After(output, "show Popups/TournamentSale"));
 			Assert.Equal("True\n", HostRun.After(output, "call TimedSalesHandler:TimedSalesHandler isTournamentSaleActived"));
-			Assert.Equal("BillingStore: slots_credits1 for 1.99 not paid\n", HostRun.After(output, "call EventExtension DispatchEvent Popups/TournamentSale/BuyButton OnPurchaseTournamentSale"));
+			Assert.Equal("BillingStore: slots_credits1 for 1.99 not paid\n", HostRun.After(output, "send Popups/TournamentSale/BuyButton OnClick"));
 		}
 
 		[Fact]

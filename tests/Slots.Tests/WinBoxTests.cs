@@ -22,6 +22,14 @@ namespace Slots.Tests
 		}
 
 		[Fact]
+		public void AWindowOverTheReelsDarkensThemWhileItIsUp()
+		{
+			string output = new HostRun().Run("frames 2\ncall Game/FreeSpinUI/StartBar SetActive true\nwait 0.5\ncall Game/Reels/Darkener:UIPanel alpha\ncall Game/FreeSpinUI/StartBar SetActive false\nwait 0.5\ncall Game/Reels/Darkener:UIPanel alpha\n");
+			Assert.Equal("0.6\n", HostRun.After(output, "call Game/Reels/Darkener:UIPanel alpha"));
+			Assert.Equal("0\n", HostRun.After(output, "call Game/Reels/Darkener:UIPanel alpha", 2));
+		}
+
+		[Fact]
 		public void LineBoxesComeReelByReel()
 		{
 			string output = new HostRun().Run("frames 2\ncall Game/WinBoxes:WinBoxes AddWinBox 3 1 2 green true\ncall Game/WinBoxes:WinBoxes AddWinBox 0 1 2 green true\nframes 3\nshow Game/Highlighters/TopSymbols/TopSymbol[10]\nshow Game/Highlighters/TopSymbols/TopSymbol[1]\nframes 5\nshow Game/Highlighters/TopSymbols/TopSymbol[10]\ncall Game/Highlighters/WinBoxes/WinBox[10]:UISprite color\n");
