@@ -91,11 +91,12 @@ public class App : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Server data keys whose answer is turned into a model of that type before it is stored.
+	/// Server data keys whose answer is turned into a model of that type before it is stored, besides
+	/// "knobs", which is always a KnobsModel.
 	/// </summary>
 	public virtual Dictionary<string, Type> DataPaths
 	{
-		get { return new Dictionary<string, Type>() { { "knobs", typeof(KnobsModel) } }; }
+		get { return new Dictionary<string, Type>(); }
 	}
 
 	private void Awake()
@@ -130,6 +131,7 @@ public class App : MonoBehaviour
 		if (data != null)
 		{
 			Dictionary<string, Type> models = DataPaths;
+			models["knobs"] = typeof(KnobsModel);
 			foreach (KeyValuePair<string, object> entry in data)
 			{
 				Type model;

@@ -22,6 +22,19 @@ public class BonusWheelWindow : ConnectionlessPopupSingleton<BonusWheelWindow>
 	{
 		UIEventListener.Get(spinButton).onClick += OnSpinClicked;
 		wheel.onPunchComplete += OnSpinEnd;
+		this.AddEventListener("ReturnToMainWheelScreen", BonusWheelManager.Instance.gameObject, OnReturnToMainWheelScreen);
+	}
+
+	/// <summary>
+	/// After a purchase the store that was opened in front of the wheel goes.
+	/// </summary>
+	private void OnReturnToMainWheelScreen(IEventObject e)
+	{
+		StoreViewUI store = StoreViewUI.GetInstance();
+		if (store != null)
+		{
+			NGUITools.SetActive(store.gameObject, false);
+		}
 	}
 
 	void OnEnable()

@@ -68,8 +68,15 @@ public static class Economy
 		return 3 * 60 * 60;
 	}
 
+	/// <summary>
+	/// A bought jackpot wedge takes the place of the 1000 wedge opposite the jackpot.
+	/// </summary>
 	public static void constructBonusWheel()
 	{
 		bonusWheel = new List<decimal> { 500, 1000, 2500, 1000, 5000, 500, 1000, 25000 };
+		if (BonusWheelManager.Instance.HasPurchasedJackpotWedge)
+		{
+			bonusWheel[3] = 25000;
+		}
 	}
 }

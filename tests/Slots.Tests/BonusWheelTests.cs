@@ -29,6 +29,16 @@ namespace Slots.Tests
 		}
 
 		[Fact]
+		public void BoughtJackpotWedgeIsASecondJackpotKeptAcrossARestartAndBringsTheWheelBack()
+		{
+			HostRun host = new HostRun();
+			string output = host.Run("frames 2\nsend Wheels/BonusWheelButton/Plus OnClick\nframes 2\ncall BonusWheelManager.Instance JackpotWedgePurchased\nshow \"StoreRootOnDemand/Store (instanced)/Grid\"\n");
+			Assert.StartsWith("StoreRootOnDemand/Store (instanced)/Grid off", HostRun.After(output, "show \"StoreRootOnDemand/Store (instanced)/Grid\""));
+			output = host.Run("frames 2\nsend Wheels/BonusWheelButton/Button OnClick\nframes 1\nshow Popups/BonusWheelWindow/Wheel/Wedges\n");
+			Assert.Equal(2, Regex.Matches(HostRun.After(output, "show Popups/BonusWheelWindow/Wheel/Wedges"), "Amount on \"Jackpot\"").Count);
+		}
+
+		[Fact]
 		public void FreeSpinIsUsedBeforePaidSpins()
 		{
 			string output = new HostRun().Run("frames 2\ncall Wheels/BonusWheelManager:BonusWheelManager AddSpins 2\ncall Wheels/BonusWheelManager:BonusWheelManager RemoveSpins 2\ncall App.Player.Properties wheel_spins\ncall Wheels/BonusWheelManager:BonusWheelManager RemoveSpins 1\ncall App.Player.Properties wheel_spins\n");

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 namespace Slots.Tests
@@ -14,6 +17,20 @@ namespace Slots.Tests
 			output = host.Run("frames 1\ncall SlotsApp.Data isLocationPurchased Casino\ncall App.Player credits\n");
 			Assert.Equal("True\n", HostRun.After(output, "call SlotsApp.Data isLocationPurchased Casino"));
 			Assert.Equal("2500\n", HostRun.After(output, "call App.Player credits"));
+		}
+
+		[Fact]
+		public void ServerKnobsAreKeptAsTheirModel()
+		{
+			Scene.Load();
+			string server = Path.Combine(Path.GetTempPath(), "slots-knobs-" + Guid.NewGuid().ToString("N") + ".json");
+			File.WriteAllText(server, "{\"knobs\": {\"spin_bonus\": 3}}");
+			Environment.SetEnvironmentVariable("SLOTS_SERVER", server);
+			Scene.Add<SlotsApp>("App");
+			Scene.Start();
+			Engine.Frame();
+			Environment.SetEnvironmentVariable("SLOTS_SERVER", null);
+			Assert.Equal(3L, SlotsApp.Data.getKnobs().values["spin_bonus"]);
 		}
 
 		[Fact]
