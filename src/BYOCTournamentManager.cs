@@ -20,9 +20,10 @@ public class BYOCTournamentManager : MonoSingleton<BYOCTournamentManager>
 	public void OnServerSync(Notification notification)
 	{
 		Load();
-		// A game scene that found no tournament yet looks again.
+		// A game scene that found no tournament yet, or plays one, looks again: the running one's
+		// object is the answer's new one.
 		UIBYOCTournamentHandler handler = MonoSingleton<UIBYOCTournamentHandler>.Instance;
-		if (handler != null && handler.status == UIBYOCTournamentHandler.TournamentStatus.disable)
+		if (handler != null && (handler.status == UIBYOCTournamentHandler.TournamentStatus.disable || handler.status == UIBYOCTournamentHandler.TournamentStatus.enabled))
 		{
 			handler.OnEnable();
 		}
@@ -52,7 +53,7 @@ public class BYOCTournamentManager : MonoSingleton<BYOCTournamentManager>
 
 	public void clearFinishedTourney(BYOCTournament tournament)
 	{
-		tournaments.Remove(tournament);
+		tournaments.RemoveAll(entry => entry.name == tournament.name && entry.machineName == tournament.machineName);
 		if (SlotsApp.Data == null)
 		{
 			return;

@@ -98,6 +98,11 @@ public class LevelManager : MonoSingleton<LevelManager>
 		currentLevel = level;
 		Game.currentScene = SceneEnum.GAME;
 		MonoSingletonSelfGenerating<SlotsEngine>.Instance.LoadMachine();
+		// The game scene is set up again: the tournament handler looks for the new machine's tournament.
+		if (MonoSingleton<UIBYOCTournamentHandler>.Instance != null)
+		{
+			MonoSingleton<UIBYOCTournamentHandler>.Instance.OnEnable();
+		}
 		Debug.Log("Level loaded: " + level.levelName);
 	}
 }

@@ -53,7 +53,14 @@ public class PurchasesService
 	private static void Deliver(PurchaseModel purchase)
 	{
 		Player player = App.Player;
-		player.AddCredits(purchase.Credits + VipHandler.Instance.GetAdditionalAmountByAmount(purchase.Credits, false));
+		decimal credits = purchase.Credits;
+		// While the tournament sale is on, a package at its price point gives the 30% more its popup shows.
+		TimedSalesHandler sales = MonoSingletonSelfGenerating<TimedSalesHandler>.Instance;
+		if (sales.isTournamentSaleActived && purchase.SalePrice == sales.tournamentPricePoint)
+		{
+			credits *= 1.3m;
+		}
+		player.AddCredits(credits + VipHandler.Instance.GetAdditionalAmountByAmount(credits, false));
 		player.Properties.keys += (int)purchase.Keys;
 		for (int i = 0; i < purchase.Powerups; i++)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,66 @@ namespace Slots.Tests
 			Assert.Contains("TopDetail on \"TOP 25 GET PRIZES\"\nPopups/TournamentSale/PrizePool on \"The prize pool was 250,000. Better luck next time!\"\nPopups/TournamentSale/Place on \"40\"\nPopups/TournamentSale/Price on \"FOR ONLY $1.99\"\nPopups/TournamentSale/Credits on \"2,600\"", HostRun.After(output, "show Popups/TournamentSale"));
 			Assert.Equal("True\n", HostRun.After(output, "call TimedSalesHandler:TimedSalesHandler isTournamentSaleActived"));
 			Assert.Equal("BillingStore: slots_credits1 for 1.99 not paid\n", HostRun.After(output, "send Popups/TournamentSale/BuyButton OnClick"));
+		}
+
+		/// <summary>The server's answer in storage: one tournament on ReelsOne, ending in 2 seconds.</summary>
+		static void Answer(int place, int payout)
+		{
+			App.Storage.setData("tournaments", new List<object> { new Dictionary<string, object> { { "name", "Cup" }, { "machine", "ReelsOne" }, { "end", DateTimeCheat.UtcNow.AddSeconds(2).ToString("o") }, { "place", place }, { "payout", payout } } });
+		}
+
+		static void Tournaments(int place, int payout)
+		{
+			Scene.Load();
+			App.Storage.setData("sales", null);
+			Answer(place, payout);
+			Scene.Levels(SlotMachine.MachineType.ReelsOne);
+			SlotsHost.TournamentScene.Build(new GameObject("Popups"));
+			Scene.Start();
+		}
+
+		[Fact]
+		public void LoadedMachineShowsItsOwnTournament()
+		{
+			string output = Server("Plato", 600, 3, 50).Run("frames 2\nshow Tournaments/Handler/HUD/Name\ncall App.Player level 30\ncall Tournaments/Panel:TournamentGamePanel SetUpPanel Cup 1 1 2099-01-01T00:00:00 Plato,Tumble\nsend Tournaments/Panel/Grid/Logo0 OnClick\nwait 1.6\nshow Tournaments/Handler/HUD/Name\nsend Tournaments/Panel/Grid/Logo1 OnClick\nwait 1.6\nshow Tournaments/Handler/HUD/Name\n");
+			Assert.StartsWith("Tournaments/Handler/HUD/Name off", HostRun.After(output, "show Tournaments/Handler/HUD/Name"));
+			Assert.Equal("Tournaments/Handler/HUD/Name on \"Weekend Cup\"\n", HostRun.After(output, "show Tournaments/Handler/HUD/Name", 2));
+			Assert.StartsWith("Tournaments/Handler/HUD/Name off", HostRun.After(output, "show Tournaments/Handler/HUD/Name", 3));
+		}
+
+		[Fact]
+		public void ALaterAnswerMovesTheRunningTournamentsPlaceAndPayout()
+		{
+			Tournaments(7, 4321);
+			Answer(2, 9000);
+			NotificationCenter.DefaultCenter.PostNotification(null, "OnServerSync");
+			Assert.Equal("2", SlotsHost.Commands.Find("Tournaments/Handler/HUD/Place").GetComponent<UILabel>().text);
+			decimal credits = App.Player.credits;
+			Engine.Wait(3f);
+			// An answer that comes after the end leaves the finished one to be collected.
+			NotificationCenter.DefaultCenter.PostNotification(null, "OnServerSync");
+			MonoSingleton<UIBYOCTournamentHandler>.Instance.clearAndCollect();
+			Assert.Equal(credits + 9000m, App.Player.credits);
+			Assert.Empty(MonoSingleton<BYOCTournamentManager>.Instance.tournaments);
+		}
+
+		[Fact]
+		public void PaidTournamentSaleGivesTheCreditsItsPopupShows()
+		{
+			Tournaments(40, 0);
+			Engine.Wait(3f);
+			decimal shown = decimal.Parse(SlotsHost.Commands.Find("Popups/TournamentSale/Credits").GetComponent<UILabel>().text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
+			decimal credits = App.Player.credits;
+			BillingStore.answersPaid = true;
+			try
+			{
+				SlotsHost.Commands.Find("Popups/TournamentSale/BuyButton").SendMessage("OnClick");
+			}
+			finally
+			{
+				BillingStore.answersPaid = false;
+			}
+			Assert.Equal(credits + shown, App.Player.credits);
 		}
 
 		[Fact]
