@@ -1,7 +1,8 @@
 /// <summary>
 /// Casino: a winning spin locks its winning symbols and gives a respin; each respin that makes a
 /// new win with a respun symbol grows the streak and gives another, up to five; a spin without a
-/// new win ends it. The held wins were paid on the spin that made them.
+/// new win ends it. The held wins were paid, and their free spins given, on the spin that made
+/// them.
 /// </summary>
 public class CasinoSlotMachine : SlotMachine
 {
@@ -22,6 +23,11 @@ public class CasinoSlotMachine : SlotMachine
 			{
 				held += win.amount;
 				wins.Remove(win);
+				if (GetSymbol(win.cells[0][0], win.cells[0][1]) == SYMBOL_FREESPIN)
+				{
+					tokens.RemoveRange(tokens.Count - freespinsGained, freespinsGained);
+					freespinsGained = 0;
+				}
 			}
 		}
 		if (won > held && winningStreak < MAX_STREAK)

@@ -2,7 +2,8 @@ using System;
 
 /// <summary>
 /// Plato: three or more wilds lock and give the respin feature. Won within free spins, the
-/// feature plays out over the following free spins instead, its wilds held.
+/// feature plays out over the following free spins instead, its wilds held; won on the last
+/// free spin, it keeps its respins.
 /// </summary>
 public class PlatoSlotMachine : SlotMachine
 {
@@ -35,7 +36,7 @@ public class PlatoSlotMachine : SlotMachine
 
 	protected override decimal OnEvaluated(decimal won)
 	{
-		if (spinType == SpinType.FREESPIN && GetTokenCount(SpinType.RESPIN) > 0)
+		if (spinType == SpinType.FREESPIN && GetTokenCount(SpinType.RESPIN) > 0 && GetTokenCount(SpinType.FREESPIN) > 0)
 		{
 			featureFreeSpins = Math.Min(GetTokenCount(SpinType.RESPIN), GetTokenCount(SpinType.FREESPIN));
 			tokens.RemoveAll(token => token == SpinType.RESPIN);

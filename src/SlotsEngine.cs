@@ -143,7 +143,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 			{
 				freeSpinUI.freeSpinReachedBonusStar(slots.freespinsGained);
 			}
-			else
+			else if (!freeSpinUI.ShowingFreeSpinUI)
 			{
 				freeSpinUI.ShowFreeSpinWindow();
 			}

@@ -69,6 +69,28 @@ namespace Slots.Tests
 			Assert.Equal("Game/Controls/SpinControls/SpinButton off\n", HostRun.After(output, "show Game/Controls/SpinControls/SpinButton"));
 		}
 
+		[Fact]
+		public void CasinoFreeSpinsHeldInAStreakAreGivenOnceWithOneStartWindow()
+		{
+			// Seed 101 wins five free spins with a line win; the first respin lands new free-spin
+			// symbols, the second only holds them.
+			string output = new HostRun().Run("frames 2\ncall UnityEngine.Random InitState 101\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 3.7\ncall SlotsEngine.Instance.machine GetTokenCount FREESPIN\nwait 2.6\ncall SlotsEngine.Instance.machine GetTokenCount FREESPIN\nwait 6\nsend Game/FreeSpinUI/StartBar/StartButton OnClick\nwait 3\nshow Game/FreeSpinUI/StartBar/Label\n", "SLOTS_GENIE", "Casino");
+			Assert.Equal("20\n", HostRun.After(output, "call SlotsEngine.Instance.machine GetTokenCount FREESPIN"));
+			Assert.Equal("20\n", HostRun.After(output, "call SlotsEngine.Instance.machine GetTokenCount FREESPIN", 2));
+			Assert.StartsWith("Game/FreeSpinUI/StartBar/Label off", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label"));
+		}
+
+		[Fact]
+		public void PlatoFeatureWonOnTheLastFreeSpinPlaysItsRespinsBeforeTheResults()
+		{
+			// Seed 4184's fifth and last free spin on Plato lands three wilds.
+			string output = new HostRun().Run("frames 2\ncall UnityEngine.Random InitState 4184\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 2\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 11.5\ncall SlotsEngine.Instance.machine respinFeatureSpins\nwait 2.5\ncall SlotsEngine.Instance.machine spinType\nshow Game/FreeSpinUI/Results/Label\nwait 9\nshow Game/FreeSpinUI/Results/Label\n", "SLOTS_GENIE", "Plato");
+			Assert.Equal("3\n", HostRun.After(output, "call SlotsEngine.Instance.machine respinFeatureSpins"));
+			Assert.Equal("RESPIN\n", HostRun.After(output, "call SlotsEngine.Instance.machine spinType"));
+			Assert.StartsWith("Game/FreeSpinUI/Results/Label off", HostRun.After(output, "show Game/FreeSpinUI/Results/Label"));
+			Assert.StartsWith("Game/FreeSpinUI/Results/Label on", HostRun.After(output, "show Game/FreeSpinUI/Results/Label", 2));
+		}
+
 		[Theory]
 		[InlineData("Plato", "3")]
 		[InlineData("FlamingPhoenix", "0")]
