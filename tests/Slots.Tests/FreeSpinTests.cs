@@ -6,8 +6,11 @@ namespace Slots.Tests
 	{
 		// Seed 98 draws three free-spin symbols; seed 22 draws seven line wins with three wilds.
 		const string FreeSpinsWon = "frames 2\ncall UnityEngine.Random InitState 98\ncall SlotsEngine.Instance PlayerPressSpinButton\ncall App.Player credits\nwait 1.6\n";
-		// Seed 503 wins five free spins; they are started at once.
-		const string FreeSpinsStarted503 = "frames 2\ncall UnityEngine.Random InitState 503\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 2\nsend Game/FreeSpinUI OnStartFreeSpinPressed\n";
+		// Seeds 503 and 4184 win five free spins; they are started at once.
+		static string FreeSpinsStarted(int seed)
+		{
+			return "frames 2\ncall UnityEngine.Random InitState " + seed + "\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 2\nsend Game/FreeSpinUI OnStartFreeSpinPressed\n";
+		}
 		const string WildsWon = "frames 2\ncall UnityEngine.Random InitState 22\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 1.1\n";
 
 		[Fact]
@@ -45,7 +48,7 @@ namespace Slots.Tests
 			Assert.StartsWith("Game/FreeSpinUI/StartBar/Label on", HostRun.After(output, "show Game/FreeSpinUI/StartBar/Label", 2));
 			// Seed 503's fifth and last free spin ends 11.3 s after the start and pays 10: the results
 			// wait 3.2 s after it.
-			output = new HostRun().Run(FreeSpinsStarted503 + "wait 13\nshow Game/FreeSpinUI/Results/Label\nwait 2.5\nshow Game/FreeSpinUI/Results/Label\n");
+			output = new HostRun().Run(FreeSpinsStarted(503) + "wait 13\nshow Game/FreeSpinUI/Results/Label\nwait 2.5\nshow Game/FreeSpinUI/Results/Label\n");
 			Assert.StartsWith("Game/FreeSpinUI/Results/Label off", HostRun.After(output, "show Game/FreeSpinUI/Results/Label"));
 			Assert.StartsWith("Game/FreeSpinUI/Results/Label on", HostRun.After(output, "show Game/FreeSpinUI/Results/Label", 2));
 		}
@@ -63,7 +66,7 @@ namespace Slots.Tests
 		public void PlatoFeatureWonInFreeSpinsHoldsItsWildsOverTheNextFreeSpins()
 		{
 			// Seed 503's first free spin on Plato lands three wilds.
-			string output = new HostRun().Run(FreeSpinsStarted503 + "wait 7\nshow Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked\ncall SlotsEngine.Instance.machine respinFeatureSpins\nwait 2.5\nshow Game/Controls/SpinControls/SpinButton\n", "SLOTS_GENIE", "Plato");
+			string output = new HostRun().Run(FreeSpinsStarted(503) + "wait 7\nshow Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked\ncall SlotsEngine.Instance.machine respinFeatureSpins\nwait 2.5\nshow Game/Controls/SpinControls/SpinButton\n", "SLOTS_GENIE", "Plato");
 			Assert.Equal("Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked on \"3\"\n", HostRun.After(output, "show Game/FreeSpinUI/LockedSymbols/SymbolsPanel/Locked"));
 			Assert.Equal("1\n", HostRun.After(output, "call SlotsEngine.Instance.machine respinFeatureSpins"));
 			Assert.Equal("Game/Controls/SpinControls/SpinButton off\n", HostRun.After(output, "show Game/Controls/SpinControls/SpinButton"));
@@ -84,7 +87,7 @@ namespace Slots.Tests
 		public void PlatoFeatureWonOnTheLastFreeSpinPlaysItsRespinsBeforeTheResults()
 		{
 			// Seed 4184's fifth and last free spin on Plato lands three wilds.
-			string output = new HostRun().Run("frames 2\ncall UnityEngine.Random InitState 4184\ncall SlotsEngine.Instance PlayerPressSpinButton\nwait 2\nsend Game/FreeSpinUI OnStartFreeSpinPressed\nwait 11.5\ncall SlotsEngine.Instance.machine respinFeatureSpins\nwait 2.5\ncall SlotsEngine.Instance.machine spinType\nshow Game/FreeSpinUI/Results/Label\nwait 9\nshow Game/FreeSpinUI/Results/Label\n", "SLOTS_GENIE", "Plato");
+			string output = new HostRun().Run(FreeSpinsStarted(4184) + "wait 11.5\ncall SlotsEngine.Instance.machine respinFeatureSpins\nwait 2.5\ncall SlotsEngine.Instance.machine spinType\nshow Game/FreeSpinUI/Results/Label\nwait 9\nshow Game/FreeSpinUI/Results/Label\n", "SLOTS_GENIE", "Plato");
 			Assert.Equal("3\n", HostRun.After(output, "call SlotsEngine.Instance.machine respinFeatureSpins"));
 			Assert.Equal("RESPIN\n", HostRun.After(output, "call SlotsEngine.Instance.machine spinType"));
 			Assert.StartsWith("Game/FreeSpinUI/Results/Label off", HostRun.After(output, "show Game/FreeSpinUI/Results/Label"));
