@@ -19,7 +19,7 @@ public class ActivateSequence : MonoBehaviour
 		
 		// Any running sequence is stopped so a re-enable does not run two at once.
 		StopCoroutine("PlaySequence");
-		StartCoroutine(PlaySequence());
+		StartCoroutine("PlaySequence");
 	}
 	
 	void OnDisable()

@@ -7,9 +7,9 @@ public class AnimateIntermittently : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// The first play comes after intermittentTime seconds, then again every intermittentTime
+		// The first play comes after startDelay seconds, then again every intermittentTime
 		// seconds.
-		InvokeRepeating("playAnimation", intermittentTime, intermittentTime);
+		InvokeRepeating("playAnimation", startDelay, intermittentTime);
 	}
 	
 	// Update is called once per frame

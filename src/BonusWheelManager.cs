@@ -185,12 +185,18 @@ const string ONE_FREE_SPIN_KEY = "wheel_free_spin";
 
 	//--------------------------------
 	/// <summary>
-	/// For when we buy the wheel spin in the store
+	/// For when we buy the wheel spin in the store; a running manager counts them too, so its
+	/// next save keeps them.
 	/// </summary>
 	public static void AddSpinsToPlayerData(int number)
 	{
 		App.Player.Properties.wheel_spins += number;
 		App.Player.SaveState();
+		if (Instance != null)
+		{
+			Instance.numberOfSpins += number;
+			Instance.SendUpdateUI();
+		}
 	}
 
 	//--------------------------------

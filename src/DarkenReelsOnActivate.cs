@@ -5,8 +5,8 @@ public class DarkenReelsOnActivate : MonoBehaviour
 	public bool unDarkenOnDeactivate = true;
 	
 	/// <summary>
-	/// Darkens the reels while this object is active. Undarken always runs on disable, whatever
-	/// unDarkenOnDeactivate says.
+	/// Darkens the reels while this object is active, and undarkens them on disable when
+	/// unDarkenOnDeactivate is set.
 	/// </summary>
 	void OnEnable ()
 	{
@@ -15,6 +15,9 @@ public class DarkenReelsOnActivate : MonoBehaviour
 	
 	void OnDisable ()
 	{
-		MonoSingleton<WinBoxes>.Instance.Undarken();
+		if (unDarkenOnDeactivate)
+		{
+			MonoSingleton<WinBoxes>.Instance.Undarken();
+		}
 	}
 }

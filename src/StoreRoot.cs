@@ -43,6 +43,7 @@ public class StoreRoot : MonoBehaviour
 		// not loaded a second time.
 		if (Application.isEditor && Application.loadedLevelName == "StoreRoot")
 		{
+			enabled = false;
 			Destroy(gameObject);
 			return;
 		}

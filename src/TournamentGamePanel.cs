@@ -185,15 +185,14 @@ public class TournamentGamePanel : FrameSkipper
 
 	private void MinusButton(GameObject sender)
 	{
-		// Tweens target this panel component rather than goldPanel, so this call does not stop a
-		// running width tween.
-		Go.killAllTweensWithTarget(goldPanel);
+		// Width tweens target this panel component, so a running one is stopped first.
+		Go.killAllTweensWithTarget(this);
 		TweenFloat(goldPanel.transform.localScale.x, bgWidthLimits.x, false);
 	}
 
 	private void PlusButton(GameObject sender)
 	{
-		Go.killAllTweensWithTarget(goldPanel);
+		Go.killAllTweensWithTarget(this);
 		TweenFloat(goldPanel.transform.localScale.x, bgWidthLimits.y, true);
 	}
 

@@ -17,7 +17,7 @@ public class WheelWedgeData : MonoBehaviour
 	{
         // Whole numbers drop the ".0" from the format, so 2 shows as "2" while 1.5 shows with one
         // decimal.
-        if (!amount.ToString().Contains(".") && inTextFormat.Contains("."))
+        if (!amount.ToString(System.Globalization.CultureInfo.InvariantCulture).Contains(".") && inTextFormat.Contains("."))
         {
             textFormat = inTextFormat.Replace(".0", string.Empty);
         }

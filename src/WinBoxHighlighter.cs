@@ -211,7 +211,10 @@ public class WinBoxHighlighter : MonoBehaviour
 	{
 		// Clears any spin animation left from a previous activation before the symbol is shown
 		// again.
-		spinReelSymbol.ClearAnimation();
+		if(spinReelSymbol)
+		{
+			spinReelSymbol.ClearAnimation();
+		}
 		NGUITools.SetActive(topSymbolSprite.gameObject, true);
 		
 		if (setSprite)
@@ -468,8 +471,8 @@ public class WinBoxHighlighter : MonoBehaviour
 					topSymbolSprite.ModifyEffectColor( ReelSymbol.PARTICLE_EFFECTS.GLIMMERING_OUTLINE, color, true );
 				}
 				PlayWinBoxParticleEffect(true);
-				topSymbolSprite.ShowGlowTexture(color);
 				ActivateTopSymbol(lastItem, false, false, reelPosX, reelPosY, false);
+				topSymbolSprite.ShowGlowTexture(color);
 				
 				if(nonLineReelWinIndex == reelPropIndex && !string.IsNullOrEmpty(currentFlashingReelWin.symbolText))
 				{

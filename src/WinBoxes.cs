@@ -300,9 +300,8 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 	
 	public void DarkenReelsTimed(float time){
 		
-		// CancelInvoke with no arguments cancels every pending Invoke on this component, including
-		// queued UpdateFreeSpinsText calls.
-		CancelInvoke();
+		// Only a pending Undarken is cancelled; queued UpdateFreeSpinsText calls still run.
+		CancelInvoke("Undarken");
 		
 		if(!darkened){
 			darkened = true;
@@ -579,7 +578,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 			fty.flyEaseType = easeType;
 			fty.time = fTime;
 			
-			fty.Fly(path);
+			fty.Fly(path, sendReachedEventTo);
 			
 			Invoke("UpdateFreeSpinsText", fTime);
 		}
@@ -630,7 +629,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 	{
 		// tween the freespin/bonus symbol up and then start flying to its target
 		GoTweenConfig punchScaleConfig = new GoTweenConfig()
-			.scale(transform.localScale * 1.5f)
+			.scale(flyToTarget.transform.localScale * 1.5f)
 			.setEaseType(GoEaseType.ElasticPunch);
 		Go.to(flyToTarget.transform, popAndWaitTime, punchScaleConfig);
 		
@@ -711,10 +710,11 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 	{
 		FreeSpinUI.Instance.UpdateFreeSpinsText();
 		
-		// The extra-spins message shows only when the last flight supplied an amount.
+		// The extra-spins message shows once, only when the last flight supplied an amount.
 		if(specialShowAmmount != string.Empty)
 		{
 			FreeSpinUI.Instance.additionalSpinsMessage.ShowMessage(specialShowAmmount);
+			specialShowAmmount = string.Empty;
 		}
 	}
 }

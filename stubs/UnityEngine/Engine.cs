@@ -393,7 +393,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static MethodInfo Method(Type type, string methodName, bool hasValue)
+		internal static MethodInfo Method(Type type, string methodName, bool hasValue)
 		{
 			string key = type.FullName + ":" + methodName + ":" + hasValue;
 			MethodInfo found;

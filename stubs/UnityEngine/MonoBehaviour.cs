@@ -12,6 +12,11 @@ namespace UnityEngine
 			Engine.StartRoutine(this, routine);
 		}
 
+		public void StartCoroutine(string methodName)
+		{
+			Engine.StartRoutine(this, (IEnumerator)Engine.Method(GetType(), methodName, false).Invoke(this, null));
+		}
+
 		public void StopCoroutine(string methodName)
 		{
 			Engine.StopRoutines(this, methodName);

@@ -9,14 +9,15 @@ namespace Slots.Tests
 		public void NewPlayerGetsTheFreeSpinAndTheCountdownKeepsAcrossARestart()
 		{
 			HostRun host = new HostRun();
-			string output = host.Run("frames 2\nwait 1\nshow Wheels/BonusWheelButton/Count\nshow Wheels/BonusWheelButton/Timer\ncall Wheels/BonusWheelManager:BonusWheelManager AddSpins 2\nshow Wheels/BonusWheelButton/Count\n");
+			string output = host.Run("frames 2\nwait 1\nshow Wheels/BonusWheelButton/Count\nshow Wheels/BonusWheelButton/Timer\ncall BonusWheelManager AddSpinsToPlayerData 2\ncall Wheels/BonusWheelManager:BonusWheelManager AddSpins 2\nshow Wheels/BonusWheelButton/Count\n");
 			Assert.Equal(2, Regex.Matches(output, "LocalNotifications: BONUS_CREDITS at").Count);
 			Assert.Equal("Wheels/BonusWheelButton/Count on \"1\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count"));
 			Assert.Matches("^Wheels/BonusWheelButton/Timer on \"2:59:5[89]\"\n$", HostRun.After(output, "show Wheels/BonusWheelButton/Timer"));
-			Assert.Equal("Wheels/BonusWheelButton/Count on \"3\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count", 2));
+			// Spins bought from the store while the manager runs are kept by its own saves.
+			Assert.Equal("Wheels/BonusWheelButton/Count on \"5\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count", 2));
 			output = host.Run("frames 2\nwait 1\nshow Wheels/BonusWheelButton/Count\nshow Wheels/BonusWheelButton/Timer\n");
 			Assert.DoesNotContain("LocalNotifications: BONUS_CREDITS", output);
-			Assert.Equal("Wheels/BonusWheelButton/Count on \"3\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count"));
+			Assert.Equal("Wheels/BonusWheelButton/Count on \"5\"\n", HostRun.After(output, "show Wheels/BonusWheelButton/Count"));
 			Assert.Matches("^Wheels/BonusWheelButton/Timer on \"2:59:[0-5][0-9]\"\n$", HostRun.After(output, "show Wheels/BonusWheelButton/Timer"));
 		}
 

@@ -42,6 +42,14 @@ namespace Slots.Tests
 		}
 
 		[Fact]
+		public void LocationIsUnlockedFromItsLevel()
+		{
+			string output = new HostRun().Run("frames 1\ncall SlotsApp.Data IsLocationUnlocked Casino\ncall App.Player level 40\ncall SlotsApp.Data IsLocationUnlocked Casino\n", "SLOTS_POWER_SPIN");
+			Assert.Equal("False\n", HostRun.After(output, "call SlotsApp.Data IsLocationUnlocked Casino"));
+			Assert.Equal("True\n", HostRun.After(output, "call SlotsApp.Data IsLocationUnlocked Casino", 2));
+		}
+
+		[Fact]
 		public void NewlyUnlockedLocationsAreKeptWithoutDuplicates()
 		{
 			HostRun host = new HostRun();

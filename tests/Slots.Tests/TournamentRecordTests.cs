@@ -20,6 +20,21 @@ namespace Slots.Tests
 		}
 
 		[Fact]
+		public void ARecordThatDoesNotParseIsLeftOutAndTheRestIsSaved()
+		{
+			HostRun host = new HostRun();
+			string path = Path.Combine(host.DataFolder, "tournament_history.json");
+			File.WriteAllText(path, "{\"tournaments\":[{\"name\":\"Cup 1\",\"date\":\"2026-12-01T10:00:00Z\",\"rank\":2,\"exp\":750,\"payout\":0},{\"name\":\"Cup 2\",\"date\":\"someday\",\"rank\":3,\"exp\":100,\"payout\":0},{\"name\":\"Cup 3\",\"date\":\"2026-12-02T10:00:00Z\",\"rank\":1,\"exp\":900,\"payout\":0}]}");
+			string output = host.Run("frames 1\ncall SlotsApp.Data.tournaments Count\ncall SlotsApp.Data SaveTournaments\n");
+			Assert.Equal("3\n", HostRun.After(output, "call SlotsApp.Data.tournaments Count"));
+			Assert.Equal(string.Empty, HostRun.After(output, "call SlotsApp.Data SaveTournaments"));
+			string saved = File.ReadAllText(path);
+			Assert.Contains("\"Cup 1\"", saved);
+			Assert.DoesNotContain("\"Cup 2\"", saved);
+			Assert.Contains("\"Cup 3\"", saved);
+		}
+
+		[Fact]
 		public void HistoryKeepsTheLastTwentyRecords()
 		{
 			HostRun host = new HostRun();

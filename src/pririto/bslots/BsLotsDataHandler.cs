@@ -146,8 +146,7 @@ namespace pririto.bslots
 			var store = new DataStoring();
 			PlayerPrefs.SetInt("player_tournament_played", 2);
 			PlayerPrefs.Save();
-			// Throws when no tournament definitions were loaded.
-			if (this.tournaments[0].ContainsKey("free"))
+			if (this.tournaments.Count > 0 && this.tournaments[0].ContainsKey("free"))
 			{
 				this.tournaments[0].Remove("free");
 			}
@@ -216,12 +215,19 @@ namespace pririto.bslots
 
 				Dictionary<string, object> temp = new Dictionary<string, object>();
 				temp.Add("name",historyEntry.getString("name", string.Empty));
-				// DateTime.Parse and double.Parse throw on a missing or bad value. The constructor
-				// catches the error, and any entries added before it stay.
-				temp.Add("date",DateTime.Parse(historyEntry.getString("date", string.Empty)));
-				temp.Add("rank",historyEntry.getInt("rank", 0)); 
-				temp.Add("exp",historyEntry.getInt("exp", 0));
-				temp.Add("payout", double.Parse(historyEntry.getString("payout", string.Empty), NumberStyles.Any) );
+				// DateTime.Parse and double.Parse throw on a missing or bad value; that entry is
+				// skipped and the others are kept.
+				try
+				{
+					temp.Add("date",DateTime.Parse(historyEntry.getString("date", string.Empty)));
+					temp.Add("rank",historyEntry.getInt("rank", 0)); 
+					temp.Add("exp",historyEntry.getInt("exp", 0));
+					temp.Add("payout", double.Parse(historyEntry.getString("payout", string.Empty), NumberStyles.Any) );
+				}
+				catch (FormatException)
+				{
+					continue;
+				}
 				tournamentHistory.Add(temp);
 			}
 			
@@ -287,7 +293,7 @@ namespace pririto.bslots
 		
 				
 		/// <summary>
-		/// Returns true only for an UNKNOWN game. In every other case it returns false.
+		/// True for an UNKNOWN game, else once the player's level reaches the location's unlock level.
 		/// </summary>
 		public bool IsLocationUnlocked(string locationId)
 		{
@@ -300,7 +306,7 @@ namespace pririto.bslots
 			{
 				return false;
 			}
-			return false;
+			return true;
 		}
 
         public bool PurchaseLocation(string locationId)
