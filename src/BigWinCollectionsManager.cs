@@ -217,8 +217,8 @@ public class BigWinCollectionsManager : MonoBehaviour
                 // same milestone rank.
                 decimal[] values = ConvertPreviousValues(arr, machineNameToCollectedNumber.ContainsKey(arr[0]) ? machineNameToCollectedNumber[arr[0]] : 0, lifeTimeIndex / 7);
                 List<object> curValues = new List<object>();
-                foreach (var thingyV in values) {
-                    curValues.Add(thingyV);
+                foreach (var value in values) {
+                    curValues.Add(value);
                 }
                 collectionDataList.Add(new BigWinCollectionDataItem(findPrettyNameFor(lifeTime[lifeTimeIndex]), lifeTime[lifeTimeIndex], curValues));
                 nameToData.Add(lifeTime[lifeTimeIndex], collectionDataList[collectionDataList.Count - 1]);
@@ -235,8 +235,8 @@ public class BigWinCollectionsManager : MonoBehaviour
 		decimal[] values = CalculateValues(basePrize, multiplierIndex);
 
 		List<object> curValues = new List<object>();
-		foreach (var thingyV in values) {
-			curValues.Add(thingyV);
+		foreach (var value in values) {
+			curValues.Add(value);
 		}
 		return curValues;
 	}

@@ -103,8 +103,7 @@ public class MultiplierWheelWindow : ConnectionlessPopupSingleton<MultiplierWhee
 
         //Find all occurrences of sale prices greater than player's last purchase price and assign weights
         RandomSet randomSet = new RandomSet();
-        // Despite the name, this is the package count.
-        int humanFirstPackageIndex = storePurchasePackages.Count;
+        int packageCount = storePurchasePackages.Count;
 
         storePurchasePackages.Sort(delegate(PurchaseModel x, PurchaseModel y) 
         { 
@@ -113,11 +112,11 @@ public class MultiplierWheelWindow : ConnectionlessPopupSingleton<MultiplierWhee
         });
 
         int defaultIndex = 0;
-        for (int i = 0; i < humanFirstPackageIndex; i++)
+        for (int i = 0; i < packageCount; i++)
         {
             if (storePurchasePackages[i].SalePrice >= playerLastPurchasePrice)
             {
-                randomSet.add(i, (int)Mathf.Pow(2f, (float)(humanFirstPackageIndex - i)));
+                randomSet.add(i, (int)Mathf.Pow(2f, packageCount - i));
             }
             // Remembers the 9.99 package as the fallback offer.
             if (Mathf.Approximately(storePurchasePackages[i].SalePrice, 9.99f))

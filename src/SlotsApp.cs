@@ -220,8 +220,7 @@ public class SlotsApp : App
 	//adding to fix error upon loading games without game set
 	public static GlobalGameNames.GameNames GetGameEnum(string game)
 	{
-		Array temp =  Enum.GetValues(typeof(GlobalGameNames.GameNames));
-		foreach(GlobalGameNames.GameNames t in temp)
+		foreach(GlobalGameNames.GameNames t in Enum.GetValues(typeof(GlobalGameNames.GameNames)))
 		{
 			if(t.ToString()==game)
 				return t;

@@ -54,8 +54,8 @@ public class SpinnableWheelManager : MonoBehaviour
         InitializeWedgeColorPresets(wedgeData);
         for (int i = 0; i < wedgeData.Length; i++)
         {
-            WheelWedgeData wedgeData2 = NGUITools.AddChild(radialGrid.gameObject, wedgeObject).GetComponent<WheelWedgeData>();
-            wedgeDataList.Add(wedgeData2);
+            WheelWedgeData wedge = NGUITools.AddChild(radialGrid.gameObject, wedgeObject).GetComponent<WheelWedgeData>();
+            wedgeDataList.Add(wedge);
         }
         radialGrid.Reposition();
 
@@ -153,11 +153,11 @@ public class SpinnableWheelManager : MonoBehaviour
             // Preset 0 holds the largest value, so index ends at the last wedge with the highest
             // value.
             if (colorPresetIndex == 0) { index = i; }
-            float han = 90f - wedgeDataList[i].gameObject.transform.localRotation.eulerAngles.z;
+            float angle = 90f - wedgeDataList[i].gameObject.transform.localRotation.eulerAngles.z;
             // Keeps the angle from going below -1 by wrapping it into the positive range.
-            if (han <= -1f)
+            if (angle <= -1f)
             {
-                han += 360f;
+                angle += 360f;
             }
 
             wedgeDataList[i].SetWedge(
@@ -167,7 +167,7 @@ public class SpinnableWheelManager : MonoBehaviour
                 wedgeColorPresetList[colorPresetIndex].effectColor,
                 wedgeColorPresetList[colorPresetIndex].wedgeColor,
                 wedgeColorPresetList[colorPresetIndex].frameColor,
-                han,
+                angle,
                 wedgeDataList[i].gameObject.transform.localRotation.eulerAngles.z,
                 textFormat
             );
@@ -181,10 +181,10 @@ public class SpinnableWheelManager : MonoBehaviour
     /// </summary>
     public int GetColorPresetIndexFromValue(decimal val)
     {
-        float length = float.Parse(val.ToString());
+        float value = float.Parse(val.ToString());
         for (int i = 0; i < this.wedgeColorPresetList.Length; i++)
         {
-            if (length == this.wedgeColorPresetList[i].value)
+            if (value == this.wedgeColorPresetList[i].value)
             {
                 return i;
             }

@@ -157,14 +157,14 @@ public class TournamentGamePanel : FrameSkipper
 
 	private void ScaleGoldPanelUI(float progress)
     {
-		// Normalised progress between bgWidthLimits: with limits (100, 300) and progress 200, num
+		// Normalised progress between bgWidthLimits: with limits (100, 300) and progress 200, ratio
 		// is 0.5. Equal limits would divide by zero.
-		float num = (progress - bgWidthLimits.x) / (bgWidthLimits.y - bgWidthLimits.x);
+		float ratio = (progress - bgWidthLimits.x) / (bgWidthLimits.y - bgWidthLimits.x);
 		goldPanel.transform.localScale = new Vector3(progress, goldPanel.transform.localScale.y, goldPanel.transform.localScale.z);
 		arrowGroup.transform.localPosition = new Vector3(progress, 0f, 0f);
-		// Cell width is interpolated the same way: with gridWidthLimits (80, 120) and num 0.5,
+		// Cell width is interpolated the same way: with gridWidthLimits (80, 120) and ratio 0.5,
 		// cellWidth is 100.
-		float cellWidth = (gridWidthLimits.y - gridWidthLimits.x) * num + gridWidthLimits.x;
+		float cellWidth = (gridWidthLimits.y - gridWidthLimits.x) * ratio + gridWidthLimits.x;
 		gameGrid.cellWidth = cellWidth;
 		gameGrid.Reposition(false);
 	}

@@ -38,15 +38,15 @@ public class TournamentResultSale : MonoBehaviour
         }
 
 		// Prize count follows tournament size: 25 winners up to 100 players, otherwise 50.
-		int num = (currentTornament.totalPlayers <= 100) ? 25 : 50;
-		topDetailLabel.text = string.Format(Localization.Localize("top_get_prizes", "TOP {0} GET PRIZES"), num);
+		int prizedPlaces = (currentTornament.totalPlayers <= 100) ? 25 : 50;
+		topDetailLabel.text = string.Format(Localization.Localize("top_get_prizes", "TOP {0} GET PRIZES"), prizedPlaces);
 		decimal prize = currentTornament.prize;
 		tournamentPayoutLabel.text = string.Format(Localization.Localize("tournament_sale_description", string.Empty), prize.ToString(Game.numberFormatInt));
 		placeLabel.text = currentTornament.getPlayerPlace().ToString();
 
-		float num2 = SalesHandler.ChoosePriceForTimedSale();
-		pricePackageLabel.text = Localization.Localize("for_lower", string.Empty) + " $" + num2.ToString("##,##.##");
-		var list = StoreController.GetNearestPackagesToPrice(Consumable.credits, num2, 1);
+		float salePrice = SalesHandler.ChoosePriceForTimedSale();
+		pricePackageLabel.text = Localization.Localize("for_lower", string.Empty) + " $" + salePrice.ToString("##,##.##");
+		var list = StoreController.GetNearestPackagesToPrice(Consumable.credits, salePrice, 1);
 		// With no package near the price, the popup closes without marking a sale active.
 		if (list.Count == 0)
 		{
@@ -62,7 +62,7 @@ public class TournamentResultSale : MonoBehaviour
 		// Marks the tournament sale and price active; checkTournamentStatus clears both when the
 		// next tournament ends.
 		MonoSingletonSelfGenerating<TimedSalesHandler>.Instance.isTournamentSaleActived = true;
-		MonoSingletonSelfGenerating<TimedSalesHandler>.Instance.tournamentPricePoint = num2;
+		MonoSingletonSelfGenerating<TimedSalesHandler>.Instance.tournamentPricePoint = salePrice;
 	}
 
 	/// <summary>

@@ -32,13 +32,13 @@ public class UIBYOCTournamentHandler : MonoSingleton<UIBYOCTournamentHandler>
     {
 		get
         {
-			decimal num = 1m;
+			decimal multiplier = 1m;
 
 			if (MonoSingletonSelfGenerating<TimedSalesHandler>.Instance.IsTimedSaleActive(SaleType.TimedSale10_2xTournamentWinning))
             {
-				num *= 2m;
+				multiplier *= 2m;
 			}
-			return num *= totalWedgeMultiplier;
+			return multiplier * totalWedgeMultiplier;
 		}
 	}
 
@@ -185,15 +185,15 @@ public class UIBYOCTournamentHandler : MonoSingleton<UIBYOCTournamentHandler>
 
 	private void SetTournamentMultiplier(Hashtable data)
 	{
-		decimal num = MultiplierWheelManager.LastMultiplierValue;
+		decimal lastMultiplier = MultiplierWheelManager.LastMultiplierValue;
 		// The first wheel result replaces the default 1; later results multiply: 2 then 3 gives 6.
 		if (totalWedgeMultiplier == 1m)
         {
-			totalWedgeMultiplier = num;
+			totalWedgeMultiplier = lastMultiplier;
 		}
 		else
         {
-			totalWedgeMultiplier *= num;
+			totalWedgeMultiplier *= lastMultiplier;
 		}
 	}
 

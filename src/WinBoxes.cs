@@ -460,15 +460,15 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 		
 		GameObject darkenerObj = GameObject.FindGameObjectWithTag("ReelDarkener");
 		
-		ReelDarkenerOverride rdOveride = (ReelDarkenerOverride)FindObjectOfType(typeof(ReelDarkenerOverride));
+		ReelDarkenerOverride darkenerOverride = (ReelDarkenerOverride)FindObjectOfType(typeof(ReelDarkenerOverride));
 		
 		// An override darkener wins. The tagged darkener is deactivated so only one can fade.
-		if(rdOveride)
+		if(darkenerOverride)
 		{
 			if(darkenerObj)
 				NGUITools.SetActive(darkenerObj.gameObject, false);
 			
-			darkenerObj = ((Component)rdOveride).gameObject;
+			darkenerObj = darkenerOverride.gameObject;
 		}
 		if(!darkenerObj)
 		{
@@ -478,7 +478,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 		{
 			// The fade is a TweenAlpha on the darkener's parent, not on the darkener object
 			// itself.
-			darkenBG = ((Component)(darkenerObj.transform.parent)).GetComponent<TweenAlpha>();
+			darkenBG = darkenerObj.transform.parent.GetComponent<TweenAlpha>();
 		}
 		
 		if(darkenBG == null)

@@ -188,14 +188,14 @@ namespace pririto.bslots
 			foreach (var item in tournamentdef)
 			{
 				JsonDictionary tournamentEntry = new JsonDictionary(item as System.Collections.IDictionary);
-				Dictionary<string, object> temp = new Dictionary<string, object>();
-				temp.Add("name", tournamentEntry.getString("name", string.Empty));
-				temp.Add("fee", tournamentEntry.getString("fee", string.Empty));
-				temp.Add("icon", tournamentEntry.getString("icon", string.Empty));
-				temp.Add("order", ranking);
+				Dictionary<string, object> tournament = new Dictionary<string, object>();
+				tournament.Add("name", tournamentEntry.getString("name", string.Empty));
+				tournament.Add("fee", tournamentEntry.getString("fee", string.Empty));
+				tournament.Add("icon", tournamentEntry.getString("icon", string.Empty));
+				tournament.Add("order", ranking);
 				// Uses "exp" when it is given. Otherwise the value comes from the entry's "rank".
-				temp.Add("exp", (tournamentEntry.getData().Contains("exp"))? tournamentEntry.getInt("exp", 0):(int)Game.getTournamentExp(tournamentEntry.getInt("rank",0)));
-				tournaments.Add(temp);
+				tournament.Add("exp", (tournamentEntry.getData().Contains("exp"))? tournamentEntry.getInt("exp", 0):(int)Game.getTournamentExp(tournamentEntry.getInt("rank",0)));
+				tournaments.Add(tournament);
 				ranking++;
 			}
 			
@@ -213,22 +213,22 @@ namespace pririto.bslots
 			{
 				JsonDictionary historyEntry = new JsonDictionary(item as System.Collections.IDictionary);
 
-				Dictionary<string, object> temp = new Dictionary<string, object>();
-				temp.Add("name",historyEntry.getString("name", string.Empty));
+				Dictionary<string, object> record = new Dictionary<string, object>();
+				record.Add("name",historyEntry.getString("name", string.Empty));
 				// DateTime.Parse and double.Parse throw on a missing or bad value; that entry is
 				// skipped and the others are kept.
 				try
 				{
-					temp.Add("date",DateTime.Parse(historyEntry.getString("date", string.Empty)));
-					temp.Add("rank",historyEntry.getInt("rank", 0)); 
-					temp.Add("exp",historyEntry.getInt("exp", 0));
-					temp.Add("payout", double.Parse(historyEntry.getString("payout", string.Empty), NumberStyles.Any) );
+					record.Add("date",DateTime.Parse(historyEntry.getString("date", string.Empty)));
+					record.Add("rank",historyEntry.getInt("rank", 0)); 
+					record.Add("exp",historyEntry.getInt("exp", 0));
+					record.Add("payout", double.Parse(historyEntry.getString("payout", string.Empty), NumberStyles.Any) );
 				}
 				catch (FormatException)
 				{
 					continue;
 				}
-				tournamentHistory.Add(temp);
+				tournamentHistory.Add(record);
 			}
 			
 		}
@@ -300,9 +300,9 @@ namespace pririto.bslots
 			if(SlotsApp.getGame() == GlobalGameNames.GameNames.UNKNOWN) return true;
 			
 			var locationModel = LevelManager.Instance.GetLevelDefinition(locationId);
-            var unevenLevel = App.Player.level < locationModel.unlockLevel;
+            var belowUnlockLevel = App.Player.level < locationModel.unlockLevel;
 
-            if (unevenLevel)
+            if (belowUnlockLevel)
 			{
 				return false;
 			}
