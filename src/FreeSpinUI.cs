@@ -229,7 +229,7 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI> {
             if (freeSpinStartBar.spinsStartLabel) {
                 freeSpinStartBar.spinsStartLabel.text = string.Format(
                     Localization.Localize("you_earned_x_bonus_spins"),
-                    (object)MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine
+                    MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine
                         .GetTokenCount(SlotMachine.SpinType.FREESPIN));
             }
 
@@ -393,10 +393,10 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI> {
         MonoSingleton<GameControlUI>.Instance.ShowTopBar();
         if (freeSpinResults) {
             var text = string.Format(Localization.Localize("you_won_XXX_credits"),
-                (object)winnings.ToString(Game.numberFormatInt));
+                winnings.ToString(Game.numberFormatInt));
             if (LevelManager.CurrentLevel.machineType == SlotMachine.MachineType.Pits) {
                 text = string.Format(Localization.Localize("you_won_XXX_credits_bonus"),
-                    (object)winnings.ToString(Game.numberFormatInt));
+                    winnings.ToString(Game.numberFormatInt));
             }
 
             freeSpinResults.spinsResultsLabel.text = text;

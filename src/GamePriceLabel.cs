@@ -32,14 +32,14 @@ public class GamePriceLabel : MonoBehaviour
 		{
 			return;
 		}
-		decimal value = new decimal(0);
+		decimal value = 0m;
 		switch (this.priceToDisplay)
 		{
 			case "Current Max Bet (Default)":
 				value = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.PlayPriceForBetLevel(Economy.getBet(Economy.getBetCount() - 1));
 				break;
 			case "Current Max Bet (Pre-HighRoller)":
-				value = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.PlayPriceForBetLevel(Economy.getBet(Economy.getBetCount() - 1)) / new decimal(100);
+				value = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.PlayPriceForBetLevel(Economy.getBet(Economy.getBetCount() - 1)) / 100m;
 				break;
 			default:
 				// An unknown option still writes 0 to the label below.

@@ -14,7 +14,7 @@ public class MultiplierWheelManager : MonoBehaviour {
     /// <summary>
     /// Starts at 1 so a read before any spin multiplies by nothing.
     /// </summary>
-    private decimal lastMultiplierValue = 1L;
+    private decimal lastMultiplierValue = 1m;
     /// <summary>
     /// Falls back to 1 when no manager exists in the scene, so callers never need a null check.
     /// </summary>
@@ -24,7 +24,7 @@ public class MultiplierWheelManager : MonoBehaviour {
     	{ 
     		if (instance == null)
     		{
-    			return 1L;
+    			return 1m;
     		}
     		else
     		{
@@ -124,7 +124,7 @@ public class MultiplierWheelManager : MonoBehaviour {
        {
            return boundFeatureCallbacks.GetInitialMultiplierAmount();
        } else {
-           return -768L;
+           return -768m;
        }       
     }
     
@@ -144,7 +144,7 @@ public class MultiplierWheelManager : MonoBehaviour {
             if ((data != null) && (data.ContainsKey("multiplier"))){
                 // Requires the manager instance to exist and the value to be boxed as decimal; any
                 // other boxed type throws on the cast.
-                MultiplierWheelManager.instance.lastMultiplierValue = Math.Max((decimal)data["multiplier"], 1L);
+                MultiplierWheelManager.instance.lastMultiplierValue = Math.Max((decimal)data["multiplier"], 1m);
             }
             boundFeatureCallbacks.HandleMultiplierSpun(data);
         }

@@ -54,8 +54,8 @@ public class TournamentResultSale : MonoBehaviour
 			return;
 		}
 		currentPackage = list[0];
-		// The decimal is 0.3, so credits get 30% more: 1,000 credits shows 1,300 before VIP bonus.
-		decimal value = currentPackage.Credits + currentPackage.Credits * new decimal(3, 0, 0, false, 1);
+		// Credits get 30% more: 1,000 credits shows 1,300 before VIP bonus.
+		decimal value = currentPackage.Credits + currentPackage.Credits * 0.3m;
 		value += VipHandler.Instance.GetAdditionalAmountByAmount(value, false);
 		creditsAmountLabel.text = value.ToString("##,##0");
 

@@ -32,9 +32,9 @@ public class TournamentResultsPopUp : MonoBehaviour
 	private bool firstTime = true;
 
 	/// <summary>
-	/// The decimal is 1.0, the neutral multiplier.
+	/// Starts at the neutral multiplier.
 	/// </summary>
-	private decimal currentMultiplier = new decimal(10, 0, 0, false, 1);
+	private decimal currentMultiplier = 1.0m;
 
 	private void OnEnable()
 	{
@@ -86,7 +86,7 @@ public class TournamentResultsPopUp : MonoBehaviour
 		// The multiplier is truncated, not rounded, to three decimals: 2.6667 shows as 2.666.
 		perkLabel.text = string.Format(Localization.Localize("include_x_tournament_wins", "Includes {0}X Tournament Winnings"), (Math.Truncate(totalWinningsMultiplier * 1000.0m) / 1000.0m).ToString("##,##0.###"));
 		// The perk line only shows when a multiplier above 1.0 applies.
-		NGUITools.SetActive(perkLabel.gameObject, totalWinningsMultiplier > new decimal(10, 0, 0, false, 1));
+		NGUITools.SetActive(perkLabel.gameObject, totalWinningsMultiplier > 1.0m);
 	}
 
 	/// <summary>
@@ -123,7 +123,7 @@ public class TournamentResultsPopUp : MonoBehaviour
 			return;
 		}
 		MonoSingleton<UIBYOCTournamentHandler>.Instance.clearAndCollect();
-		currentMultiplier = new decimal(10, 0, 0, false, 1);
+		currentMultiplier = 1.0m;
 		MonoSingleton<SlotsSounds>.Instance.PlaySound(MonoSingleton<SlotsSounds>.Instance.wins.collectWinSound, "UI", false);
 		CloseWindow();
 	}

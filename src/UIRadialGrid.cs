@@ -70,7 +70,7 @@ public class UIRadialGrid : MonoBehaviour {
                 // Centres the offset using the total child count, including inactive children that
                 // were skipped.
                 Vector3 offsetCenter = positionOffset*this.transform.childCount/2f;
-                t.position = this.transform.position + positionOffset*(float)i - offsetCenter;
+                t.position = this.transform.position + positionOffset*i - offsetCenter;
             }
         }
     }

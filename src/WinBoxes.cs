@@ -685,7 +685,7 @@ public class WinBoxes : MonoSingleton<WinBoxes>
 		{
 			// Points are evenly spaced along the line. With 4 points, progress is 0.2, 0.4, 0.6
 			// and 0.8.
-			float progress = (i / ((float)numPoints + 1.0f));
+			float progress = (i / (numPoints + 1.0f));
 			Vector3 point = (end - start) * progress + start;
 			
 			float distance = (Vector3.Distance(start,end) * 0.1f); // 10 %
