@@ -1,4 +1,4 @@
-// The host's typed commands (JOBS.md): frames, wait, send, call and show, one a line.
+// The host's typed commands: frames, wait, send, call and show, one a line.
 using System;
 using System.Collections;
 using System.Collections.Generic;

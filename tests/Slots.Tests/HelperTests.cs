@@ -3,7 +3,7 @@ using Xunit;
 namespace Slots.Tests
 {
 	/// <summary>
-	/// The scene helpers, each its own job, in one run of the host on a Five Star machine.
+	/// The scene helpers, in one run of the host on a Five Star machine.
 	/// </summary>
 	public class HelperTests : IClassFixture<HelperTests.Run>
 	{
