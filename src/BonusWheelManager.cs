@@ -338,7 +338,7 @@ const string ONE_FREE_SPIN_KEY = "wheel_free_spin";
 	void LoadData()
 	{
 		hasPurchasedJP = App.Player.Properties.twoJackpotWedges > 0;
-		oneFreeSpin = PlayerPrefs.GetInt(ONE_FREE_SPIN_KEY, 0); ;
+		oneFreeSpin = PlayerPrefs.GetInt(ONE_FREE_SPIN_KEY, 0);
 
 		lastResetTime = App.Player.Properties.last_wheel_spin;
 		numberOfSpins = App.Player.Properties.wheel_spins;

@@ -14,7 +14,7 @@ public class FreeSpinUIElement : MonoBehaviour
 	{
 		if (!machineType.Contains(MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.type))
 		{
-			NGUITools.SetActiveSelf(base.gameObject, false);
+			NGUITools.SetActiveSelf(gameObject, false);
 		}
 	}
 }

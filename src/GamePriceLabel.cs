@@ -20,7 +20,7 @@ public class GamePriceLabel : MonoBehaviour
 	
 	private void Awake()
 	{
-		this.label = base.gameObject.GetComponent<UILabel>();
+		this.label = gameObject.GetComponent<UILabel>();
 	}
 	
 	private void OnEnable()
@@ -43,7 +43,7 @@ public class GamePriceLabel : MonoBehaviour
 				break;
 			default:
 				// An unknown option still writes 0 to the label below.
-				Debug.LogError("'" + this.priceToDisplay + "' not implemented in GamePriceLabel", base.gameObject);
+				Debug.LogError("'" + this.priceToDisplay + "' not implemented in GamePriceLabel", gameObject);
 				break;
 		}
 		if (!Game.useMetricDisplay)

@@ -33,7 +33,7 @@ public class GoldenDragonOrb : MonoBehaviour
 	/// </summary>
 	public void Animate(bool direction)
 	{
-		tweenScale.eventReceiver = base.gameObject;
+		tweenScale.eventReceiver = gameObject;
 		if (direction)
 		{
 			tweenScale.callWhenFinished = "OnTweenComplete";

@@ -63,7 +63,7 @@ public class TournamentLeavePopUp : MonoBehaviour
 
 	private void CloseWindow()
 	{
-		NGUITools.SetActive(base.gameObject, false);
+		NGUITools.SetActive(gameObject, false);
 	}
 
 	/// <summary>

@@ -94,6 +94,6 @@ public class TournamentResultSale : MonoBehaviour
 
 	private void CloseWindow()
     {
-		NGUITools.SetActive(base.gameObject, false);
+		NGUITools.SetActive(gameObject, false);
 	}
 }

@@ -140,6 +140,6 @@ public class TournamentResultsPopUp : MonoBehaviour
 
 	private void CloseWindow()
 	{
-		NGUITools.SetActive(base.gameObject, false);
+		NGUITools.SetActive(gameObject, false);
 	}
 }
